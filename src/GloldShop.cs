@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the gold balance; a missing key reads as 0.
+/// </summary>
+public class GloldShop : MonoBehaviour
+{
+	[HideInInspector]
+	private UILabel glods;
+	private int i;
+	// Use this for initialization
+	void Start ()
+	{
+		glods = GetComponent<UILabel> ();
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		i = PlayerPrefs.GetInt ("Playerglod", 0);
+		glods.text = i.ToString ();
+		
+	}
+}

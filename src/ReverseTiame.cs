@@ -1,0 +1,115 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a 3-2-1-0 countdown on a UITexture using real time, so it keeps counting while timeScale
+/// is 0.
+/// </summary>
+public class ReverseTiame : MonoBehaviour {
+	/// <summary>
+	/// 多少秒后掩示倒计时窗口
+	/// </summary>
+	private float revertiame;
+
+	/// <summary>
+	/// 开启
+	/// </summary>
+	public bool OnOff;
+
+	bool isover;
+
+
+	/// <summary>
+	/// Expects at least five textures: 3 down to 0 at indices 3..0, and index 4 shown after the
+	/// countdown ends.
+	/// </summary>
+	public Texture[] daojishi;
+
+	private string str;
+
+	private Material mat;
+
+
+	private Shader sha;
+
+	public GameObject collisonbody;
+
+	public GameObject SuspendButto;
+
+	private float tiam;
+
+	// Use this for initialization
+	void Start () {
+		revertiame = 3.0f;
+		OnOff = false;
+		str = " ";
+		tiam = 0;
+	}
+	/// <summary>
+	/// 设置复活标记
+	/// </summary>
+	public void SetTiam(){
+		tiam = 0f;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (OnOff) {
+			// A zero timestamp marks a fresh start, so the first frame subtracts nothing instead
+			// of the whole time since startup.
+			if (tiam == 0)
+				tiam = Time.realtimeSinceStartup;
+			revertiame -= (Time.realtimeSinceStartup - tiam);
+			tiam=Time.realtimeSinceStartup;
+
+			if (revertiame > 2) {
+				// Comparing the texture name avoids reassigning the same texture every frame.
+				if(str!=daojishi[3].name){
+					GetComponent<UITexture>().mainTexture=daojishi[3];
+					print("换3");
+					str=daojishi[3].name;
+				}
+
+			}if ((revertiame > 1)&&(revertiame <= 2)) {
+				if(str!=daojishi[2].name){
+					GetComponent<UITexture>().mainTexture=daojishi[2];
+					str=daojishi[2].name;
+					print("换2");
+				}
+			}if ((revertiame >0)&&(revertiame <= 1)) {
+				if(str!=daojishi[1].name){
+					GetComponent<UITexture>().mainTexture=daojishi[1];
+					str=daojishi[1].name;
+					print("换1");
+				}
+			}if ((revertiame >-1)&&(revertiame <= 0)) {
+				if(str!=daojishi[0].name){
+					GetComponent<UITexture>().mainTexture=daojishi[0];
+					str=daojishi[0].name;
+					print("换0");
+					// isover makes the resume call fire once per countdown.
+					if(!isover){
+						collisonbody.GetComponent<RoleSports>().GetNoSuspend();
+						isover = true;
+					}
+					print("+++++++++++++++++++++++++++++");
+					SuspendButto.SetActive(true);
+					SuspendButto.GetComponent<UIImageButton>().isEnabled = true;
+					print("+++++++++++++++++++++++++++++");
+				}
+			}if (revertiame <=-1) {
+				OnOff=false;
+				tiam=0;
+				GetComponent<UITexture>().mainTexture=daojishi[4];
+				isover = false;
+			}
+		} else {
+			// While off, the timer is held at 3 so the next activation starts from the top.
+			if(revertiame!=3.0f)
+			{
+				revertiame=3.0f;
+				str=" ";
+			}
+		}
+	}
+
+}
