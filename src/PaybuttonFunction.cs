@@ -15,6 +15,14 @@ public class PaybuttonFunction : MonoBehaviour {
 		{
 			btnObj = obj;
 			//读取点击的商品的相应参数
+			BuyPay buyPay = btnObj.GetComponent<BuyPay>();
+			if (buyPay != null)
+			{
+				SetNumber = buyPay.number;
+				payCode = buyPay.payCode;
+				gameObject.GetComponent<Billing>().payBilling(payCode,name,"payResult");
+				return;
+			}
 			SetNumber = btnObj.GetComponent<BuyCommodity>().SetNumber;
 			payCode = btnObj.GetComponent<BuyCommodity>().payCode;
 			zheDang=btnObj.GetComponent<BuyCommodity>().zheDang;
@@ -34,6 +42,16 @@ public class PaybuttonFunction : MonoBehaviour {
 	//处理计费返回的信息
 	public void payResult(string payResult)
 	{
+		// A BuyPay item adds its number of jewels or gold; it has no cover.
+		BuyPay buyPay = btnObj.GetComponent<BuyPay>();
+		if (buyPay != null)
+		{
+			string key = buyPay.chooes == BuyPay.money.Jewel ? "Jewel" : "Playerglod";
+			if (payResult == Billing.paySuccsee)
+				PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + SetNumber);
+			btnObj = null;
+			return;
+		}
 		zheDang.SetActive(false);
 		if(btnObj.GetComponent<BuyCommodity>().Choose==BuyCommodity.commodity.FullBlood && payResult==Billing.paySuccsee)
 		{
