@@ -78,7 +78,7 @@ public class MenuTests
 		GameObject model = GameObject.FindWithTag("figureFbx");
 		Assert.Equal("RoleGirl(Clone)", model.name);
 		Assert.Equal(level.runner.transform, model.transform.parent);
-		Assert.Equal(1, level.runner.GetComponentsInChildren<AnimatorScript>().Length);
+		Assert.Single(level.runner.GetComponentsInChildren<AnimatorScript>());
 	}
 
 	[Fact]

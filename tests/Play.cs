@@ -32,15 +32,18 @@ static class Play
 	/// <summary>Touches the runner with a new pickup or obstacle of that tag, as the physics would.</summary>
 	public static GameObject Touch(GameLevel level, string tag, int damage = 0)
 	{
-		GameObject thing = GameLevel.Make(tag, level.road, tag);
+		GameObject holder = new GameObject("Things");
+		GameObject thing = GameLevel.Make(tag, holder, tag);
 		thing.transform.position = new Vector3(0f, 0f, 30f);
 		BufferMagnetic magnetic = thing.AddComponent<BufferMagnetic>();
-		magnetic.fatherobj = level.road;
+		magnetic.fatherobj = holder;
 		magnetic.childobj = new GameObject[0];
 		thing.AddComponent<Fly>().deductenergy = damage;
 		thing.AddComponent<Animator>();
 		thing.AddComponent<Carton>();
-		level.runner.SendMessage("OnTriggerEnter", GameLevel.Box(thing, true, Vector3.one));
+		Collider collider = GameLevel.Box(thing, true, Vector3.one);
+		Frames(1);
+		level.runner.SendMessage("OnTriggerEnter", collider);
 		return thing;
 	}
 

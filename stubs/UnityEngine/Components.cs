@@ -16,10 +16,10 @@ namespace UnityEngine
 
 		internal bool Active { get { return !destroyed && enabled && gameObject.activeInHierarchy; } }
 
-		internal bool Overlaps(Collider other)
+		internal static bool Overlaps(Collider a, Vector3 pa, Collider b, Vector3 pb)
 		{
-			Vector3 d = transform.position - other.transform.position;
-			Vector3 s = (size + other.size) * 0.5f;
+			Vector3 d = pa - pb;
+			Vector3 s = (a.size + b.size) * 0.5f;
 			return Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
 		}
 	}
@@ -44,7 +44,7 @@ namespace UnityEngine
 			isGrounded = p.y <= 0f;
 			foreach (GameObject go in Engine.SceneObjects())
 				foreach (Collider c in go.components.OfType<Collider>().ToArray())
-					if (c != this && c.Active && !c.isTrigger && Overlaps(c))
+					if (c != this && c.Active && !c.isTrigger && Overlaps(this, p, c, c.transform.position))
 						gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = c });
 		}
 	}

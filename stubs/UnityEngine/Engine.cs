@@ -330,14 +330,16 @@ namespace UnityEngine
 		/// <summary>Trigger enter / stay / exit for overlapping boxes where one collider is a trigger.</summary>
 		static void Physics()
 		{
-			List<Collider> colliders = Running().OfType<Collider>().Where(c => c.enabled).ToList();
+			// Boxes sorted by their near z, so each is only tested against the ones it reaches.
+			List<(Collider c, Vector3 p)> boxes = Running().OfType<Collider>().Where(c => c.enabled)
+				.Select(c => (c, c.transform.position)).OrderBy(b => b.Item2.z - b.c.size.z * 0.5f).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			for (int i = 0; i < colliders.Count; i++)
-				for (int j = i + 1; j < colliders.Count; j++)
+			for (int i = 0; i < boxes.Count; i++)
+				for (int j = i + 1; j < boxes.Count && boxes[j].p.z - boxes[j].c.size.z * 0.5f < boxes[i].p.z + boxes[i].c.size.z * 0.5f; j++)
 				{
-					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.Overlaps(b))
-						now.Add((a, b));
+					Collider a = boxes[i].c, b = boxes[j].c;
+					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && Collider.Overlaps(a, boxes[i].p, b, boxes[j].p))
+						now.Add(a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a));
 				}
 			foreach ((Collider a, Collider b) in now)
 			{
