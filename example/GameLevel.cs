@@ -21,7 +21,10 @@ public class GameLevel
 		if (parent == null)
 			go.SetActive(false);
 		else
+		{
 			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+		}
 		return go;
 	}
 
