@@ -10,21 +10,18 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		string[] swipes = args.Length > 0 ? args : new[] { "left", "right", "right", "up", "left", "down", "tap2", "left" };
+		string[] swipes = args.Length > 0 ? args : new[] { "left", "right", "up", "down", "up", "down", "tap2", "down", "up", "right", "down", "left", "up", "down", "up", "left", "right", "right", "left" };
 		Engine.Reset(7);
 		GameLevel level = GameLevel.Load();
 		int swipe = 0, printed = 0;
-		bool going = false;
 		for (int frame = 1; frame <= 20 * 60; frame++)
 		{
 			Engine.Frame();
-			Animate(level);
-			if (!going && PlayerPrefs.GetInt("ButtonStarBool") == 1 && Time.time > 1.5f)
-			{
+			Animate();
+			// The shop's go-on button acts once the loading screen has freed the buttons.
+			if (level.shop != null && PlayerPrefs.GetInt("ButtonStarBool") == 1)
 				GameObject.Find("GoOn").SendMessage("OnClick");
-				going = true;
-			}
-			if (going && frame % 60 == 30 && swipe < swipes.Length)
+			if (level.shop == null && frame % 60 == 30 && swipe < swipes.Length)
 				Swipe(swipes[swipe++]);
 			if (frame % 60 == 0)
 			{
@@ -38,7 +35,7 @@ public static class Program
 	}
 
 	/// <summary>The animator controller's part: the death and revive states the game waits for.</summary>
-	static void Animate(GameLevel level)
+	static void Animate()
 	{
 		Animator animator = GameObject.FindWithTag("figureFbx").GetComponent<Animator>();
 		foreach (string death in new[] { "death1", "death2", "death3" })
