@@ -5,33 +5,16 @@ using UnityEngine;
 /// </summary>
 public class Buy_faled : MonoBehaviour
 {
-	public AudioClip musicSucceed;		//购买成功
-	public AudioClip musicFail;			//购买失败
-	private AudioSource music_Succeed;
-	private AudioSource music_Fail;
-
-	private void Awake()
-	{
-		music_Succeed = CreateAudio(musicSucceed);
-		music_Fail = CreateAudio(musicFail);
-	}
-
-	private AudioSource CreateAudio(AudioClip clip)
-	{
-		AudioSource source = gameObject.AddComponent<AudioSource>();
-		source.Stop();
-		source.clip = clip;
-		source.playOnAwake = false;
-		return source;
-	}
+	public AudioSource musicSucceed;		//购买成功
+	public AudioSource musicFail;			//购买失败
 
 	public void PalySucceed()
 	{
-		music_Succeed.Play();
+		musicSucceed.Play();
 	}
 
 	public void PalyFail()
 	{
-		music_Fail.Play();
+		musicFail.Play();
 	}
 }

@@ -148,6 +148,32 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void EachSceneButtonLoadsItsSceneAndClosesTheMenuAfterTwoRenders()
+	{
+		Engine.Reset();
+		PlayerPrefs.SetInt("ButtonStarBool", 1);
+		string[] scenes = { "Levelup", "SetScene", "MyProfile", "Clothes", "DailyQuest", "Mall", "Shop", "SetScene" };
+		ButtonStar.assignbutton[] funcs = { ButtonStar.assignbutton.Levelup, ButtonStar.assignbutton.ReturnSetScene, ButtonStar.assignbutton.MyMaterial, ButtonStar.assignbutton.Clothes, ButtonStar.assignbutton.Task, ButtonStar.assignbutton.SHOP, ButtonStar.assignbutton.ShopGoReturn, ButtonStar.assignbutton.set_s };
+		for (int i = 0; i < funcs.Length; i++)
+		{
+			GameObject buttons;
+			GameObject menu = Menu(out buttons);
+			ButtonStar button = Button(buttons, funcs[i]);
+			Engine.Load(menu);
+			Play.Frames(1);
+			Play.Click(button.gameObject);
+			Assert.Equal(i, Application.requests.Count);
+			Play.Frames(1);
+			Play.Click(button.gameObject);
+			Play.Click(button.gameObject);
+			Assert.Equal(scenes[i], Application.requests[i]);
+			Assert.Equal(i + 1, Application.requests.Count);
+			Play.Frames(1);
+			Assert.True(menu == null);
+		}
+	}
+
+	[Fact]
 	public void ReturnTogglesThePauseAndPayTitleMoreGameKeepTheMenu()
 	{
 		Engine.Reset();

@@ -191,16 +191,31 @@ public class RunnerTests
 	public void FlightRisesOverARowOfCoinsAndEndsAfterItsDistance()
 	{
 		GameLevel level = Play.Level();
+		PlayerPrefs.SetInt("FlightRating", 2);
 		Play.Touch(level, "hudie");
 		Assert.False(level.roleSports.Getisgravity());
-		Assert.Equal(30f, level.roleSports.GetFlyDistance());
+		Assert.Equal(40f, level.roleSports.GetFlyDistance());
 		GameObject[] coins = level.flyGold.GetComponent<BufferFlyGold>().childs;
 		for (int i = 0; i < coins.Length; i++)
 		{
 			Assert.True(coins[i].activeSelf);
 			Assert.Equal(new Vector2(5.5f, 10f + 2f * i), new Vector2(coins[i].transform.position.y, coins[i].transform.position.z));
 		}
-		Play.Frames(90);
+		// Coins the runner takes or passes while the flight lasts go to the front of the row.
+		int ahead = 0;
+		for (int frame = 0; frame < 180; frame++)
+		{
+			float[] before = System.Array.ConvertAll(coins, c => c.transform.position.z);
+			Play.Frames(1);
+			for (int i = 0; i < coins.Length; i++)
+				if (coins[i].transform.position.z > before[i])
+				{
+					ahead++;
+					Assert.Equal(5.5f, coins[i].transform.position.y);
+					Assert.Equal(coins[i].GetComponent<MagnetFly>().GetFarZ(), coins[i].transform.position.z, 3);
+				}
+		}
+		Assert.True(ahead > 0);
 		Assert.InRange(level.runner.transform.position.y, 5.1f, 5.5f);
 		Assert.True(level.roleSports.IsFly());
 		Assert.True(Play.Model().GetBool("Fly"));
@@ -305,15 +320,15 @@ public class RunnerTests
 		Play.Frames(30);
 		Assert.Equal(distance, level.roleSports.GetRunDistance());
 
+		// Starvation: one energy left drains to 0 within a second.
 		level = Play.Level();
 		Play.Touch(level, "death", 79);
-		Play.Touch(level, "death", 79);
-		Play.Frames(1);
-		Assert.Equal(1, level.roleSports.GetfirstNfailures());
-		Play.Frames(60);
-		Assert.Equal(1, level.roleSports.GetfirstNfailures());
-		Assert.True(Play.Model().GetBool("death2") || level.roleSports.GetStillnessSpeed() == 0f);
+		for (int i = 0; i < 60 && level.roleSports.GetStillnessSpeed() > 0f; i++)
+			Play.Frames(1);
 		Assert.Equal(0f, level.roleSports.GetStillnessSpeed());
+		Assert.Equal(1, level.roleSports.GetfirstNfailures());
+		Assert.True(Play.Model().GetBool("death2"));
+		Assert.False(level.pauseButton.activeSelf);
 	}
 
 	GameObject DeathWindow()

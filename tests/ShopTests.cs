@@ -76,12 +76,21 @@ public class ShopTests
 
 	GameObject shopPanel;
 
+	/// <summary>The panel's Buy_faled with its success and failure sounds.</summary>
+	static Buy_faled Sounds(GameObject panel)
+	{
+		Buy_faled sounds = panel.AddComponent<Buy_faled>();
+		sounds.musicSucceed = GameLevel.Add<AudioSource>(panel, "Succeed");
+		sounds.musicFail = GameLevel.Add<AudioSource>(panel, "Fail");
+		return sounds;
+	}
+
 	BuyCommodity Item(BuyCommodity.commodity kind, BuyCommodity.money money, int price, int number)
 	{
 		if (shopPanel == null)
 		{
 			shopPanel = GameLevel.Make("Shop");
-			shopPanel.AddComponent<Buy_faled>();
+			Sounds(shopPanel);
 			GameObject network = GameLevel.Make("NetWork");
 			network.AddComponent<Billing>();
 			network.AddComponent<PaybuttonFunction>();
@@ -126,7 +135,7 @@ public class ShopTests
 		Assert.Equal(2, PlayerPrefs.GetInt("FullBlood"));
 		Assert.Equal(1, PlayerPrefs.GetInt("BagJ"));
 		Assert.Equal(new[] { "OpenChest" }, Application.requests);
-		Assert.True(shopPanel.GetComponent<AudioSource>().isPlaying);
+		Assert.True(shopPanel.GetComponent<Buy_faled>().musicSucceed.isPlaying);
 
 		Play.Click(goods.gameObject);
 		Play.Click(bagB.gameObject);
@@ -156,9 +165,8 @@ public class ShopTests
 		Assert.Equal(3, PlayerPrefs.GetInt("Jewel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ShangPinA"));
 		Assert.Equal(new[] { "LackManeyGlod", "LackManeyJewe" }, Application.requests);
-		AudioSource[] sounds = shopPanel.GetComponentsInChildren<AudioSource>();
-		Assert.False(sounds[0].isPlaying);
-		Assert.True(sounds[1].isPlaying);
+		Assert.False(shopPanel.GetComponent<Buy_faled>().musicSucceed.isPlaying);
+		Assert.True(shopPanel.GetComponent<Buy_faled>().musicFail.isPlaying);
 	}
 
 	[Fact]
@@ -195,7 +203,7 @@ public class ShopTests
 		PlayerPrefs.SetInt("Jewel", 100);
 		PlayerPrefs.SetInt("Force", 8);
 		GameObject panel = GameLevel.Make("Levelup");
-		panel.AddComponent<Buy_faled>();
+		Sounds(panel);
 		GameObject button = GameLevel.Make("Force", GameLevel.Make("Row", panel));
 		button.AddComponent<UIButton>();
 		BuyLevelup buy = button.AddComponent<BuyLevelup>();
@@ -222,6 +230,7 @@ public class ShopTests
 		Play.Frames(1);
 		Assert.Equal(9, PlayerPrefs.GetInt("Force"));
 		Assert.Equal(55, PlayerPrefs.GetInt("Jewel"));
+		Assert.True(panel.GetComponent<Buy_faled>().musicSucceed.isPlaying);
 		Assert.Equal("50", price.GetComponent<UILabel>().text);
 		Play.Click(button);
 		Play.Frames(1);
@@ -240,7 +249,7 @@ public class ShopTests
 	{
 		PlayerPrefs.SetInt("Jewel", 4);
 		GameObject panel = GameLevel.Make("Levelup");
-		panel.AddComponent<Buy_faled>();
+		Sounds(panel);
 		GameObject button = GameLevel.Make("Gold", GameLevel.Make("Row", panel));
 		button.AddComponent<UIButton>();
 		BuyLevelup buy = button.AddComponent<BuyLevelup>();
@@ -252,6 +261,6 @@ public class ShopTests
 		Assert.Equal(0, PlayerPrefs.GetInt("GoldLevel"));
 		Assert.Equal(4, PlayerPrefs.GetInt("Jewel"));
 		Assert.Equal(new[] { "LackManeyJewe" }, Application.requests);
-		Assert.True(panel.GetComponentsInChildren<AudioSource>()[1].isPlaying);
+		Assert.True(panel.GetComponent<Buy_faled>().musicFail.isPlaying);
 	}
 }

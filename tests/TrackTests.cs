@@ -58,6 +58,7 @@ public class TrackTests
 		coin.transform.position += new Vector3(0f, 100f, 0f);
 		while (pieces[1].activeSelf)
 			Play.Frames(1, 0.1f);
+		Assert.DoesNotContain(pieces[1].GetComponentsInChildren<BufferMagnetic>(true), b => b.tag != "TowScore");
 		Assert.Equal(coin.GetComponent<BeningChild>().GetCoordinates(), coin.transform.localPosition);
 		Assert.Equal(0f, coin.transform.position.y - pieces[1].transform.position.y);
 	}
@@ -154,6 +155,11 @@ public class TrackTests
 		float slope = under.GetMyRandom() == 3 ? 0f : 2f * Mathf.PI * under.GetPeak() / under.GetCycle() * Mathf.Cos(2f * Mathf.PI * (runner.z - under.GetStarzero()) / under.GetCycle() + Mathf.PI / 2f);
 		Vector3 tangent = new Vector3(under.GetMyRandom() < 2 ? slope : 0f, under.GetMyRandom() % 2 == 0 && under.GetMyRandom() < 3 ? 0.618f * slope : 0f, 1f).normalized;
 		Near(tangent, level.view.transform.rotation * Vector3.forward);
+
+		Play.Touch(level, "hudie");
+		Play.Frames(2);
+		foreach (GoldFly look in level.flyGold.GetComponentsInChildren<GoldFly>())
+			Near(look.transform.parent.position + Bend(look.channel.GetComponent<Bending>(), look.transform.parent.position.z), look.transform.position);
 	}
 
 	static Mesh Quad()
