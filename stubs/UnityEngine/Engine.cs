@@ -18,7 +18,7 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		internal static readonly HashSet<int> mouseDown = new HashSet<int>();
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		internal static int frame;
+		static int frame;
 		static bool loadLevel;
 
 		/// <summary>Empties the scene and starts time, input, prefs, scene requests and Random afresh.</summary>
