@@ -103,7 +103,7 @@ public class BufferChoose : MonoBehaviour
         // placed there.
         foreach (Transform item in transform.parent)
         {
-            if (item.tag == "suctionGold" || item.tag == "hudie" || item.tag == "BagB" || item.tag == "BagJ")          // 黄金磁铁 精磁  保铁 保金
+            if (item.tag == "suctionGold" || item.tag == "hudie" || item.tag == "BagB" || item.tag == "BagJ" || item.tag == "TowScore")          // 黄金磁铁 精磁  保铁 保金
             {
                 if (item.transform.position.z == transform.position.z)
                 {

@@ -204,7 +204,7 @@ public class Road : MonoBehaviour {
 						if(tran.tag!="Untagged"){
 							tran.transform.rotation = Quaternion.identity;
 						}
-						if(tran.tag == "suctionGold" || tran.tag == "hudie" || tran.tag == "BagB" || tran.tag == "BagJ" ) tran.gameObject.GetComponent<BufferMagnetic>().MyReset();
+						if(tran.tag == "suctionGold" || tran.tag == "hudie" || tran.tag == "BagB" || tran.tag == "BagJ" || tran.tag == "TowScore" ) tran.gameObject.GetComponent<BufferMagnetic>().MyReset();
 					}
 					roadObj[eggs[i]].transform.localPosition = new Vector3(512,0,0);
 					roadObj[eggs[i]].SetActive(false);

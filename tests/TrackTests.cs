@@ -56,9 +56,14 @@ public class TrackTests
 		// Recycled children go back to their places: an eaten coin comes down again.
 		GameObject coin = pieces[1].GetComponentInChildren<Magnet>().gameObject;
 		coin.transform.position += new Vector3(0f, 100f, 0f);
+		GameObject score = GameObject.Find("BufferTowScore").GetComponent<BufferNumber>().GetLend();
+		score.transform.parent = pieces[1].transform;
+		score.transform.position = coin.transform.position;
+		score.SetActive(true);
 		while (pieces[1].activeSelf)
 			Play.Frames(1, 0.1f);
-		Assert.DoesNotContain(pieces[1].GetComponentsInChildren<BufferMagnetic>(true), b => b.tag != "TowScore");
+		Assert.Empty(pieces[1].GetComponentsInChildren<BufferMagnetic>(true));
+		Assert.False(score.activeSelf);
 		Assert.Equal(coin.GetComponent<BeningChild>().GetCoordinates(), coin.transform.localPosition);
 		Assert.Equal(0f, coin.transform.position.y - pieces[1].transform.position.y);
 	}
@@ -94,27 +99,23 @@ public class TrackTests
 		Assert.Equal(spawner.transform.position, spawned.transform.position);
 		Assert.True(spawned.activeSelf);
 
-		BufferNumber bags = GameObject.Find("BufferBagB").GetComponent<BufferNumber>();
-		GameObject bag = bags.GetLend();
-		bag.transform.parent = piece.transform;
-		bag.transform.localPosition = spawner.transform.localPosition;
-		bag.SetActive(true);
-		spawner.BuufProbability = new int[] { 0, 0, 0, 0, 10 };
+		BufferNumber scores = GameObject.Find("BufferTowScore").GetComponent<BufferNumber>();
+		GameObject score = scores.GetLend();
+		score.transform.parent = piece.transform;
+		score.transform.localPosition = spawner.transform.localPosition;
+		score.SetActive(true);
+		spawner.BuufProbability = new int[] { 10, 0, 0, 0, 0 };
 		spawner.Divisor = 10;
 		spawner.SetAnew();
 		Play.Frames(1);
-		Assert.False(bag.activeSelf);
-		Assert.Equal(bags.transform, bag.transform.parent);
-		GameObject[] scores = piece.GetComponentsInChildren<BufferMagnetic>().Where(b => b.tag == "TowScore").Select(b => b.gameObject).ToArray();
-		Assert.Contains(scores, s => s.transform.position == spawner.transform.position);
-		spawner.SetAnew();
-		Play.Frames(1);
-		Assert.Equal(scores.Length + 1, piece.GetComponentsInChildren<BufferMagnetic>().Count(b => b.tag == "TowScore"));
+		Assert.False(score.activeSelf);
+		Assert.Equal(scores.transform, score.transform.parent);
+		Assert.Contains(piece.GetComponentsInChildren<BufferMagnetic>(), b => b.tag == "BagB" && b.transform.position == spawner.transform.position);
 
-		// Round robin over the three pooled bags.
-		Assert.NotEqual(bag, bags.GetLend());
-		Assert.NotEqual(bag, bags.GetLend());
-		Assert.Equal(bag, bags.GetLend());
+		// Round robin over the three pooled power-ups.
+		Assert.NotEqual(score, scores.GetLend());
+		Assert.NotEqual(score, scores.GetLend());
+		Assert.Equal(score, scores.GetLend());
 
 		// A piece put back into play spawns again.
 		GameObject start = InPlay(level)[0];
