@@ -4,7 +4,7 @@ public class ButtonStar : MonoBehaviour {
 public bool isEnabled = true;
 	//ボタンの中身を出す
 	//タスク、セット、ショップ、
-	public enum assignbutton{Task,set_s,SHOP,MyMaterial,R_eturn,MyGoOn,ShopGoReturn,ReturnSetScene,Clothes,Levelup,pay,Title,MoreGame,}
+	public enum assignbutton{Task,set_s,SHOP,MyMaterial,R_eturn,MyGoOn,ShopGoReturn,ReturnSetScene,Clothes,Levelup,pay,Title,MoreGame,SuspendGoOn,}
 	private bool ddd;
 	private int ddint;
 	public assignbutton func;
@@ -93,6 +93,11 @@ public bool isEnabled = true;
 				} else if (func == assignbutton.MyGoOn) {
 					GameObject wwwww = GameObject.FindWithTag ("protagonist");
 					wwwww.GetComponent<RoleSports> ().MyGoOn ();
+					Destroy (transform.root.gameObject);
+				} else if (func == assignbutton.SuspendGoOn) {
+					RoleSports role = GameObject.FindWithTag ("protagonist").GetComponent<RoleSports> ();
+					role.ReverseT.GetComponent<ReverseTiame> ().OnOff = true;
+					role.IsPause = false;
 					Destroy (transform.root.gameObject);
 				} else if (func == assignbutton.pay) {
 					Application.LoadLevelAdditive ("Pay");

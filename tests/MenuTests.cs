@@ -102,14 +102,14 @@ public class MenuTests
 		Assert.True(unblock.GetComponent<AudioSource>().isPlaying);
 	}
 
-	static ButtonStar Button(GameObject buttons, ButtonStar.assignbutton func)
+	internal static ButtonStar Button(GameObject buttons, ButtonStar.assignbutton func)
 	{
 		ButtonStar button = GameLevel.Add<ButtonStar>(buttons, func.ToString());
 		button.func = func;
 		return button;
 	}
 
-	static GameObject Menu(out GameObject buttons)
+	internal static GameObject Menu(out GameObject buttons)
 	{
 		GameObject menu = GameLevel.Make("Menu");
 		buttons = GameLevel.Make("Buttons", menu);

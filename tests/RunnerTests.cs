@@ -401,10 +401,24 @@ public class RunnerTests
 		Assert.Equal("InitialState", Application.requests[2]);
 	}
 
+	/// <summary>Opens the Suspend screen's menu with its go-on button and clicks it once it takes clicks.</summary>
+	static GameObject GoOnFromSuspend()
+	{
+		GameObject buttons;
+		GameObject menu = MenuTests.Menu(out buttons);
+		menu.tag = "Suspend";
+		ButtonStar goOn = MenuTests.Button(buttons, ButtonStar.assignbutton.SuspendGoOn);
+		Engine.Load(menu);
+		Play.Frames(3);
+		Play.Click(goOn.gameObject);
+		return menu;
+	}
+
 	[Fact]
-	public void PauseStopsTimeAndTheCountdownResumesOnRealTime()
+	public void PauseStopsTimeAndTheSuspendGoOnResumesAfterTheCountdown()
 	{
 		GameLevel level = Play.Level();
+		Play.Frames(70);
 		Play.Click(level.pauseButton);
 		Assert.Equal("Suspend", Application.requests[Application.requests.Count - 1]);
 		Assert.Equal(0f, Time.timeScale);
@@ -413,10 +427,11 @@ public class RunnerTests
 		Play.Frames(30);
 		Assert.Equal(distance, level.roleSports.GetRunDistance());
 
+		GameObject menu = GoOnFromSuspend();
 		ReverseTiame countdown = level.reverse.GetComponent<ReverseTiame>();
-		countdown.OnOff = true;
 		UITexture shown = level.reverse.GetComponent<UITexture>();
 		Play.Frames(1, 0.5f);
+		Assert.True(menu == null);
 		Assert.Equal("daojishi3", shown.mainTexture.name);
 		Play.Frames(2, 0.5f);
 		Assert.Equal("daojishi2", shown.mainTexture.name);
@@ -432,6 +447,16 @@ public class RunnerTests
 		Assert.Equal("daojishi4", shown.mainTexture.name);
 		Assert.False(countdown.OnOff);
 		Assert.True(level.roleSports.GetRunDistance() > distance);
+
+		// After an application pause, the same go-on leaves the pause button able to pause again.
+		level.runner.SendMessage("OnApplicationPause", true);
+		level.runner.SendMessage("OnApplicationPause", true);
+		Assert.Equal(0f, Time.timeScale);
+		GoOnFromSuspend();
+		Play.Frames(8, 0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Play.Click(level.pauseButton);
+		Assert.Equal(0f, Time.timeScale);
 	}
 
 	[Fact]
