@@ -29,6 +29,10 @@ public class AnimatorScript : MonoBehaviour
 		pulsed.AddRange(pulse);
 		pulse.Clear();
 
+		// RoleSports sets "Fly" again while the runner falls after a flight; it ends on landing.
+		if (animatorMy.GetBool("Fly") && !GameObject.FindWithTag("protagonist").GetComponent<RoleSports>().IsFly())
+			animatorMy.SetBool("Fly", false);
+
 		if (GetDeath())
 		{
 			if (!deathWindow)

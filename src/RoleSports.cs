@@ -717,7 +717,7 @@ public class RoleSports : MonoBehaviour
 					score = Mathf.RoundToInt(runDistance * scoreFX);
 					if (twoScoreTiam > 0f)
 					{
-						twoScorefloat -= GetStillnessSpeed() * Time.deltaTime * scoreFX;
+						twoScorefloat += GetStillnessSpeed() * Time.deltaTime * scoreFX;
 						twoScore = Mathf.RoundToInt(twoScorefloat);
 						// The buff bar fills from 0 to 1 as the remaining double-score time runs
 						// out.
@@ -1203,7 +1203,7 @@ public class RoleSports : MonoBehaviour
 		else if (sad.tag == "TowScore")
 		{
 			//2倍积分
-			twoScore += 50;
+			twoScorefloat += 50;
 			sad.gameObject.GetComponent<BufferMagnetic>().MyReset();
 			twoScorePant.SetActive(true);
 			tableZ.repositionNow = true;

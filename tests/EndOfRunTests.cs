@@ -86,6 +86,7 @@ public class EndOfRunTests
 			Play.Touch(level, "Gold");
 		Play.Touch(level, "Hamburg");
 		Play.Touch(level, "TowScore");
+		Play.Frames(1);
 		RoleSports rs = level.roleSports;
 		int sum = rs.GetGlodScore() + rs.GethamburgScore() + rs.GettwoScore() + rs.Getscore();
 		Assert.Equal(6 + 30 + 50 + rs.Getscore(), sum);

@@ -156,15 +156,21 @@ public class RunnerTests
 	{
 		GameLevel level = Play.Level();
 		Play.Touch(level, "TowScore");
+		float from = level.roleSports.GetRunDistance();
 		Play.Touch(level, "suctionGold");
 		GameObject magnet = GameObject.FindWithTag("figureFbx").GetComponent<RoleOffset>().magnet;
 		Play.Frames(1);
 		Assert.True(level.roleSports.twoScorePant.activeSelf);
 		Assert.True(level.roleSports.suctionGoldGarPant.activeSelf);
 		Assert.True(magnet.activeSelf);
-		Play.Frames(60 * 5 - 10);
+		// The double-score points are the pickup's 50 plus the 3 a metre earned under the buff.
+		for (int i = 0; i < 60 * 5 - 10; i++)
+		{
+			Play.Frames(1);
+			Assert.True(level.roleSports.GettwoScore() >= 50);
+		}
 		Assert.True(magnet.activeSelf);
-		Assert.True(level.roleSports.GettwoScore() < 50);
+		Assert.Equal(50f + 3f * (level.roleSports.GetRunDistance() - from), level.roleSports.GettwoScore(), 1f);
 		Play.Frames(20);
 		Assert.False(level.roleSports.twoScorePant.activeSelf);
 		Assert.False(level.roleSports.suctionGoldGarPant.activeSelf);
@@ -226,6 +232,7 @@ public class RunnerTests
 		Play.Frames(120);
 		Assert.True(level.roleSports.IsGround());
 		Assert.False(level.roleSports.IsFly());
+		Assert.False(Play.Model().GetBool("Fly"));
 		Assert.All(coins, c => Assert.False(c.activeSelf));
 		Assert.True(int.Parse(level.gold.text) > 0);
 	}
