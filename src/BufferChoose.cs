@@ -134,8 +134,8 @@ public class BufferChoose : MonoBehaviour
             lval = Random.Range(1, Divisor+1);
         }
         
-        // If no range matches, number keeps its previous value, so the last chosen power-up is
-        // picked again.
+        // If no range matches, number stays -1 and no power-up is picked.
+        number = -1;
         for (int i = 0; i < BuufProbability.Length; i++)
         {
             if(BuufScope[i].x < lval  && BuufScope[i].y >= lval)

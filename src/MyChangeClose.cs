@@ -122,7 +122,7 @@ public class MyChangeClose : MonoBehaviour
                         ci.subMeshIndex = sub;
                         listCombine.Add(ci);
                     }
-                    listMaterial.AddRange(smr.materials);
+                    listMaterial.AddRange(smr.sharedMaterials);
 
                     foreach (string bonesName in subBones[element])
                     {
@@ -144,6 +144,7 @@ public class MyChangeClose : MonoBehaviour
                 smr2 = (SkinnedMeshRenderer)root.AddComponent(typeof(SkinnedMeshRenderer));
             }
 
+            Destroy(smr2.sharedMesh);
             smr2.sharedMesh = new Mesh();
             // mergeSubMeshes false keeps one submesh per material; useMatrices false ignores the
             // parts' transforms.

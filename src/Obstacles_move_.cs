@@ -80,8 +80,8 @@ public class Obstacles_move_ : MonoBehaviour
 
     void Update()
     {
-        // The camera distance uses local z plus the parent's z.
-        if (cameraTransform.transform.position.z > transform.position.z + transform.parent.position.z - distance)
+        // The camera distance uses the world z, which already holds the parent's z.
+        if (cameraTransform.transform.position.z > transform.position.z - distance)
         {
             // The original shape is restored before moving so the wave offsets do not add up frame
             // after frame.

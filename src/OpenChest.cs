@@ -97,7 +97,7 @@ public class OpenChest : MonoBehaviour
 				clickScreen.text=string.Empty;
 			}
 		} else {
-			if(isBagj)
+			if(Bagj.activeSelf)
 			{
 				Bagj.GetComponent<BagStatistic>().Setoffanimator=true;
 			}

@@ -490,8 +490,12 @@ public class RunnerTests
 	{
 		GameLevel level = Play.Level();
 		RoleSee see = level.view.GetComponent<RoleSee>();
+		level.camera.GetComponent<CameraFollow>().anglePosition = new Vector3(10f, 20f, 0f);
 		Play.Frames(30);
 		Assert.Equal(see.GetPozitionX(), level.camera.transform.position.x, 1);
+		// The camera settles on the character's angles plus anglePosition.
+		Assert.Equal(10f, level.camera.transform.eulerAngles.x, 1);
+		Assert.Equal(20f, level.camera.transform.eulerAngles.y, 1);
 		Swipe(100f, 0f);
 		Play.Frames(60);
 		Assert.Equal(see.GetPozitionX() + 0.75f, level.camera.transform.position.x, 2);

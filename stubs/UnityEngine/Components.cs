@@ -172,5 +172,6 @@ namespace UnityEngine
 		public Mesh sharedMesh;
 		public Transform[] bones = new Transform[0];
 		public Material[] materials = new Material[0];
+		public Material[] sharedMaterials { get { return materials; } }
 	}
 }

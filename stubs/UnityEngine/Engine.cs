@@ -382,7 +382,7 @@ namespace UnityEngine
 					else
 						go.transform.parent.children.Remove(go.transform);
 				}
-				else
+				else if (o is Component)
 				{
 					Component c = (Component)o;
 					Disable(c);
@@ -391,6 +391,8 @@ namespace UnityEngine
 					c.destroyed = true;
 					c.gameObject.components.Remove(c);
 				}
+				else
+					o.destroyed = true;
 			}
 		}
 
