@@ -231,9 +231,9 @@ public class TrackTests
 		train.gameObject.SetActive(true);
 		// 22.9 in the world, within 30 of the camera, on a piece at 26.9.
 		GameObject next = InPlay(level)[1];
-		Obstacles_move_ ahead2 = Bender<Obstacles_move_>(next, new Vector3(0f, 0f, -4f));
-		ahead2.channel = next;
-		ahead2.gameObject.SetActive(true);
+		Obstacles_move_ nextTrain = Bender<Obstacles_move_>(next, new Vector3(0f, 0f, -4f));
+		nextTrain.channel = next;
+		nextTrain.gameObject.SetActive(true);
 		GameObject ahead = GameLevel.Make("Ahead");
 		ahead.transform.position = new Vector3(0f, 0f, 10f);
 		ahead.SetActive(true);
@@ -253,7 +253,7 @@ public class TrackTests
 		Vector3 carOffset = new Vector3(mode < 2 ? s : 0f, mode == 0 || mode == 2 ? s : 0f, 0f);
 		Near(flat[0] + carOffset, carriage.GetComponent<MeshFilter>().mesh.vertices[0]);
 		Assert.True(train.transform.localPosition.z > trainZ);
-		Assert.True(ahead2.transform.localPosition.z > -4f);
+		Assert.True(nextTrain.transform.localPosition.z > -4f);
 		Assert.Equal(30f, ground.transform.position.z);
 
 		Play.Frames(60);
