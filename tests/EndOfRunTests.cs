@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 and 9: the end-of-run screen, results and record.</summary>
+/// <summary>The end-of-run screen, results and record.</summary>
 public class EndOfRunTests
 {
 	GameObject camera, panel, record, title;

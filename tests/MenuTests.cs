@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14 and 15: role selection and the menu buttons.</summary>
+/// <summary>Role selection and the menu buttons.</summary>
 public class MenuTests
 {
 	MyGrild grid;

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 19 and 20: outfits and the debug helpers.</summary>
+/// <summary>Outfits and the debug helpers.</summary>
 public class OutfitTests
 {
 	public OutfitTests()

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 5, 6, 7, 16 and 18: the runner, its pickups and obstacles, death, pause, camera.</summary>
+/// <summary>The runner, its pickups and obstacles, death, pause, camera.</summary>
 public class RunnerTests
 {
 	static int Energy(GameLevel level)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 13: chests, the shop, real-money buys and upgrades.</summary>
+/// <summary>Chests, the shop, real-money buys and upgrades.</summary>
 public class ShopTests
 {
 	public ShopTests()

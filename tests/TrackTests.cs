@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4 and 17: the track, power-up spawns and the curve followers.</summary>
+/// <summary>The track, power-up spawns and the curve followers.</summary>
 public class TrackTests
 {
 	static GameObject[] InPlay(GameLevel level)
