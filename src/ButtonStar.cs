@@ -5,30 +5,30 @@ public bool isEnabled = true;
 	//ボタンの中身を出す
 	//タスク、セット、ショップ、
 	public enum assignbutton{Task,set_s,SHOP,MyMaterial,R_eturn,MyGoOn,ShopGoReturn,ReturnSetScene,Clothes,Levelup,pay,Title,MoreGame,SuspendGoOn,}
-	private bool ddd;
-	private int ddint;
+	private bool clickable;
+	private int renderCount;
 	public assignbutton func;
 	private bool isOnClick;
 	public GameObject netWork;
 
 
 	void Awake(){
-		if (ddd) {
-			ddd=false;
+		if (clickable) {
+			clickable=false;
 		}
 	}
 	void Start(){
-		ddint=0;
+		renderCount=0;
 	}
 
 	void OnRenderObject(){
 		// Clicks stay disabled until the "ButtonStarBool" pref is 1 and this object has rendered
-		// twice; ddint counts those passes.
-		if(!ddd &&  PlayerPrefs.GetInt("ButtonStarBool")==1){
-			ddint++;
-			if(ddint>1){
-				ddd=true;
-				ddint=0;
+		// twice; renderCount counts those passes.
+		if(!clickable &&  PlayerPrefs.GetInt("ButtonStarBool")==1){
+			renderCount++;
+			if(renderCount>1){
+				clickable=true;
+				renderCount=0;
 			}
 		}
 	}
@@ -38,7 +38,7 @@ public bool isEnabled = true;
 	void OnClick () {
 		//ボタン操作を統括しているGameObjectのボタン操作のスクリプトにアクセスし、ボタン操作が行われているかを判定する
 		isOnClick=transform.parent.gameObject.GetComponent<ButtonStarFarther>().GetSetOnOff;
-		if (isOnClick && ddd) {
+		if (isOnClick && clickable) {
 			isOnClick = false;
 			transform.parent.gameObject.GetComponent<ButtonStarFarther> ().GetSetOnOff = false;
 			if (isEnabled) {
@@ -91,8 +91,8 @@ public bool isEnabled = true;
 					}
 					Destroy (transform.root.gameObject);
 				} else if (func == assignbutton.MyGoOn) {
-					GameObject wwwww = GameObject.FindWithTag ("protagonist");
-					wwwww.GetComponent<RoleSports> ().MyGoOn ();
+					GameObject protagonist = GameObject.FindWithTag ("protagonist");
+					protagonist.GetComponent<RoleSports> ().MyGoOn ();
 					Destroy (transform.root.gameObject);
 				} else if (func == assignbutton.SuspendGoOn) {
 					RoleSports role = GameObject.FindWithTag ("protagonist").GetComponent<RoleSports> ();

@@ -5,10 +5,10 @@ public class CamerMyRed : MonoBehaviour
     /// <summary>
     /// Becomes true after the first frame this camera renders and never goes back.
     /// </summary>
-    bool ddd;                                         // 检查是否当前渲染过了
+    bool isRendered;                                         // 检查是否当前渲染过了
     private void Awake()
     {
-        ddd = false;
+        isRendered = false;
     }
     // Use this for initialization
     void Start()
@@ -23,13 +23,13 @@ public class CamerMyRed : MonoBehaviour
     }
     private void OnPostRender()
     {
-        if (!ddd)       // 只执行一次
+        if (!isRendered)       // 只执行一次
         {
-            ddd = true;
+            isRendered = true;
         }
     }
     public bool GetIsReder()
     {
-        return ddd;
+        return isRendered;
     }
 }

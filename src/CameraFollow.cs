@@ -21,7 +21,7 @@ public class CameraFollow : MonoBehaviour
 
     Vector3 targetPosition;
     float doudongtaim;
-    float aaa;
+    float lastTime;
     public float coefficient;                    // 相机偏移量
 
     // Use this for initialization
@@ -45,28 +45,28 @@ public class CameraFollow : MonoBehaviour
         // coefficient·1.5 between lanes.
         if (character.transform.parent.GetComponent<RoleSports>().Gettotheleft())
         {
-            float xxxx = character.transform.parent.position.x;
-            if (xxxx <= 0 && xxxx >= -1.5f && xxxx <= -coefficient * 1.5f && camerVelocityDir > xxxx + coefficient * 1.5f)
+            float roleX = character.transform.parent.position.x;
+            if (roleX <= 0 && roleX >= -1.5f && roleX <= -coefficient * 1.5f && camerVelocityDir > roleX + coefficient * 1.5f)
             {
-                camerVelocityDir = xxxx + coefficient * 1.5f;
+                camerVelocityDir = roleX + coefficient * 1.5f;
             }
-            if (xxxx >= -0.001f && xxxx <= 1.5f && xxxx <= (1 - coefficient) * 1.5f && camerVelocityDir > xxxx)
+            if (roleX >= -0.001f && roleX <= 1.5f && roleX <= (1 - coefficient) * 1.5f && camerVelocityDir > roleX)
             {
-                camerVelocityDir = xxxx;
+                camerVelocityDir = roleX;
             }
         }
         // Mirror of the left case; the 0.001 tolerances let x at exactly 0 count for both
         // half-ranges.
         if (character.transform.parent.GetComponent<RoleSports>().Gettotheright())
         {
-            float xxxx = character.transform.parent.position.x;
-            if (xxxx <= 0.001f && xxxx >= -1.5f && xxxx >= -(1 - coefficient) * 1.5f && camerVelocityDir < xxxx)
+            float roleX = character.transform.parent.position.x;
+            if (roleX <= 0.001f && roleX >= -1.5f && roleX >= -(1 - coefficient) * 1.5f && camerVelocityDir < roleX)
             {
-                camerVelocityDir = xxxx;
+                camerVelocityDir = roleX;
             }
-            if (xxxx >= 0 && xxxx <= 1.5f && xxxx >= coefficient * 1.5f && camerVelocityDir < xxxx - coefficient * 1.5f)
+            if (roleX >= 0 && roleX <= 1.5f && roleX >= coefficient * 1.5f && camerVelocityDir < roleX - coefficient * 1.5f)
             {
-                camerVelocityDir = xxxx - coefficient * 1.5f;
+                camerVelocityDir = roleX - coefficient * 1.5f;
             }
         }
     }
@@ -102,14 +102,14 @@ public class CameraFollow : MonoBehaviour
         {
             // Time.time minus the previous frame time is the frame delta, so the shake counts down
             // in seconds.
-            doudongtaim -= Time.time - aaa;
-            Vector2 dadada = Random.insideUnitCircle * doudongpeak;
+            doudongtaim -= Time.time - lastTime;
+            Vector2 shake = Random.insideUnitCircle * doudongpeak;
             // Shake jitters x only, by up to doudongpeak (0.03).
-            transform.position = new Vector3(transform.position.x + dadada.x, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + shake.x, transform.position.y, transform.position.z);
 
         }
         transform.position = Vector3.SmoothDamp(transform.position, targetPosition + distanceVector, ref refext, smoothcamerafollow);
 
-        aaa = Time.time;
+        lastTime = Time.time;
     }
 }

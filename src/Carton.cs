@@ -6,30 +6,30 @@ using UnityEngine;
 public class Carton : MonoBehaviour
 {
     Animator animatorMy;
-    bool dddd;
+    bool pulse;
     // Use this for initialization
     void Start()
     {
         animatorMy = GetComponent<Animator>();
-        dddd = false;
+        pulse = false;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (animatorMy && dddd)
+        if (animatorMy && pulse)
         {
             animatorMy.SetBool("gaotiao", true);
-            dddd = false;
+            pulse = false;
         }
         else if (animatorMy.GetBool("gaotiao"))
         {
             animatorMy.SetBool("gaotiao", false);
-            dddd = false;
+            pulse = false;
         }
     }
     public void MySetAnimator()
     {
-        dddd = true;
+        pulse = true;
     }
 }

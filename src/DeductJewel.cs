@@ -4,7 +4,7 @@ public class DeductJewel : MonoBehaviour
 {
 	private GameObject collisionBody;
 
-	private int hhh;
+	private int failures;
 
 	private UILabel deductLabel;
 
@@ -12,10 +12,10 @@ public class DeductJewel : MonoBehaviour
 	{
 		this.collisionBody = GameObject.FindWithTag("protagonist");
 		this.deductLabel = base.GetComponent<UILabel>();
-		this.hhh = this.collisionBody.GetComponent<RoleSports>().GetfirstNfailures();
+		this.failures = this.collisionBody.GetComponent<RoleSports>().GetfirstNfailures();
 		// Shown revival price is 2^(n-1): first failure 1, third 4. Must match
 		// ImmediatelyResurrection.
-		this.deductLabel.text = Mathf.Pow(2f, (float)(this.hhh - 1)).ToString();
+		this.deductLabel.text = Mathf.Pow(2f, this.failures - 1).ToString();
 	}
 
 	private void Update()

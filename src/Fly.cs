@@ -9,11 +9,11 @@ public class Fly : MonoBehaviour
 		GrandChild
 	}
 
-	private float ra;
+	private float driftX;
 
 	public Fly.FlyChild SelectionFind;
 
-	private Vector3 fly_r;
+	private Vector3 spin;
 
 	private bool isFly;
 
@@ -23,10 +23,10 @@ public class Fly : MonoBehaviour
 
 	private void Start()
 	{
-		this.fly_r = new Vector3(2700f, 0f, 0f);
+		this.spin = new Vector3(2700f, 0f, 0f);
 		this.isFly = false;
 		// Per-object sideways drift, fixed for its lifetime, between -0.12 and 0.12 per frame.
-		this.ra = UnityEngine.Random.Range(-0.12f, 0.12f);
+		this.driftX = UnityEngine.Random.Range(-0.12f, 0.12f);
 	}
 
 	public int Getdeductenergy()
@@ -69,15 +69,15 @@ public class Fly : MonoBehaviour
 			// GrandChild moves and spins the parent, Child moves and spins itself.
 			if (this.SelectionFind == Fly.FlyChild.GrandChild)
 			{
-				// Rises at 2 and advances at 3 times speedZ per second; drift ra is not scaled by
+				// Rises at 2 and advances at 3 times speedZ per second; drift is not scaled by
 				// deltaTime.
-				base.transform.parent.position += new Vector3(this.ra, 2f * this.speedZ * Time.deltaTime, 3f * this.speedZ * Time.deltaTime);
-				base.transform.parent.Rotate(this.fly_r * Time.deltaTime, Space.World);
+				base.transform.parent.position += new Vector3(this.driftX, 2f * this.speedZ * Time.deltaTime, 3f * this.speedZ * Time.deltaTime);
+				base.transform.parent.Rotate(this.spin * Time.deltaTime, Space.World);
 			}
 			if (this.SelectionFind == Fly.FlyChild.Child)
 			{
-				base.transform.position += new Vector3(this.ra, 2f * this.speedZ * Time.deltaTime, 3f * this.speedZ * Time.deltaTime);
-				base.transform.Rotate(this.fly_r * Time.deltaTime, Space.World);
+				base.transform.position += new Vector3(this.driftX, 2f * this.speedZ * Time.deltaTime, 3f * this.speedZ * Time.deltaTime);
+				base.transform.Rotate(this.spin * Time.deltaTime, Space.World);
 			}
 			// Flight stops above y 25 and the spun transform is reset to identity rotation.
 			if (base.transform.position.y > 25f)

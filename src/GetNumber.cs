@@ -44,30 +44,30 @@ public class GetNumber : MonoBehaviour
 			// A missing "History" key reads as 0, so the first run with any positive total counts
 			// as a new record.
 			if (zongfen > PlayerPrefs.GetInt ("History")) {
-				int a = -1;
-				int b = -1;
-				// a and b end as the highest title index each score strictly exceeds, or -1 if it
-				// exceeds none; this relies on titleClassify being in ascending order.
+				int newBand = -1;
+				int oldBand = -1;
+				// newBand and oldBand end as the highest title index each score strictly exceeds, or -1
+				// if it exceeds none; this relies on titleClassify being in ascending order.
 				for(int i=0;i<titlehuafen.titleClassify.Length;i++)
 				{
 					if(zongfen>titlehuafen.titleClassify[i])
 					{
-						a=i;
+						newBand=i;
 					}
 					if(PlayerPrefs.GetInt ("History")>titlehuafen.titleClassify[i])
 					{
-						b=i;
+						oldBand=i;
 					}
 				}
 				NewRecordobj = GameObject.FindWithTag ("NewRecord");
 				// The title only changes when the new total crosses into a higher band than the
 				// old best reached.
-				if(a!=b)
+				if(newBand!=oldBand)
 				{
 					NewRecordobj.GetComponent<NewRecord>().SetIsTitle();
 					// Sprite names count down from 20, so a higher band index gives a lower
-					// number: a=3 gives "Title17".
-					spt.spriteName="Title"+(20-a).ToString();
+					// number: newBand 3 gives "Title17".
+					spt.spriteName="Title"+(20-newBand).ToString();
 				}
 				// Written after the band comparison, which must still read the old best.
 				PlayerPrefs.SetInt ("History", zongfen);

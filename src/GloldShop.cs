@@ -7,7 +7,7 @@ public class GloldShop : MonoBehaviour
 {
 	[HideInInspector]
 	private UILabel glods;
-	private int i;
+	private int gold;
 	// Use this for initialization
 	void Start ()
 	{
@@ -18,8 +18,8 @@ public class GloldShop : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		i = PlayerPrefs.GetInt ("Playerglod", 0);
-		glods.text = i.ToString ();
+		gold = PlayerPrefs.GetInt ("Playerglod", 0);
+		glods.text = gold.ToString ();
 		
 	}
 }

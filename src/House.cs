@@ -52,22 +52,19 @@ public class House : MonoBehaviour
 				{
 				case 0:
 				{
-					Vector3 vector4 = new Vector3(this.verticesAppearance[i].x, this.verticesAppearance[i].y, -this.verticesAppearance[i].z);
 					// Phase uses each vertex's world z: local z plus the house position, minus
 					// starezero.
-					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(6.28318548f * ((vector4.z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) + this.peak, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((vector4.z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
+					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) + this.peak, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
 					break;
 				}
 				case 1:
 				{
-					Vector3 vector5 = new Vector3(this.verticesAppearance[i].x, this.verticesAppearance[i].y, -this.verticesAppearance[i].z);
-					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(6.28318548f * ((vector5.z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) + this.peak, 0f, 0f);
+					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) + this.peak, 0f, 0f);
 					break;
 				}
 				case 2:
 				{
-					Vector3 vector6 = new Vector3(this.verticesAppearance[i].x, this.verticesAppearance[i].y, -this.verticesAppearance[i].z);
-					this.verticesAppearance[i] += new Vector3(0f, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((vector6.z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
+					this.verticesAppearance[i] += new Vector3(0f, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
 					break;
 				}
 				}

@@ -33,7 +33,7 @@ public class ImmediatelyResurrection : MonoBehaviour
 		{
 			// Price doubles per failure: 2^(n-1), so failures 1, 2, 3 cost 1, 2, 4 gems.
 			int price = this.collisonbody.GetComponent<RoleSports>().GetfirstNfailures();
-			price = (int)Mathf.Pow(2f, (float)(price - 1));
+			price = (int)Mathf.Pow(2f, price - 1);
 			if (jewel >= price)
 			{
 				// Gems are taken before ChunGe revives the runner.

@@ -22,7 +22,7 @@ public class InitialState : MonoBehaviour
 
 	public GameObject NewRecordobj;
 
-	private bool sss;
+	private bool showRecord;
 
 	private void Awake()
 	{
@@ -46,14 +46,14 @@ public class InitialState : MonoBehaviour
 			}
 			else
 			{
-				this.sss = true;
+				this.showRecord = true;
 			}
 		}
 	}
 
 	private void Start()
 	{
-		if (this.sss)
+		if (this.showRecord)
 		{
 			this.NewRecordobj.GetComponent<NewRecord>().mymain();
 		}

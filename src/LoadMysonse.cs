@@ -4,12 +4,12 @@ using System.Collections;
 public class LoadMysonse : MonoBehaviour
 {
 	AsyncOperation Scenario;
-	bool sss;
+	bool startLoad;
 	void Awake ()
 	{
 		// Held at 0 while the scene loads and set to 1 when this object is destroyed.
 		PlayerPrefs.SetInt ("ButtonStarBool", 0);
-		sss = true;
+		startLoad = true;
 	}
 	// Use this for initialization
 	void Start ()
@@ -20,13 +20,13 @@ public class LoadMysonse : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if(sss)
+		if(startLoad)
 		{
-			sss=false;
-			StartCoroutine(nishaodewo());
+			startLoad=false;
+			StartCoroutine(LoadScenario());
 		}
 	}
-	IEnumerator nishaodewo()
+	IEnumerator LoadScenario()
 	{
 		//暂时对场景加载进行缓存
 		AsyncOperation async = Application.LoadLevelAdditiveAsync("Scenario");

@@ -56,20 +56,20 @@ public class MagnetFly : MonoBehaviour
 	/// </summary>
 	public float GetFarZ()
 	{
-		float a=Mathf.NegativeInfinity;
+		float farZ=Mathf.NegativeInfinity;
 		foreach(Transform child in transform.parent.transform)
 		{
 			if(child!=transform)
 			{
-				if(child.transform.position.z>a)
+				if(child.transform.position.z>farZ)
 				{
-					a=child.transform.position.z;
+					farZ=child.transform.position.z;
 				}
 			}
 		}
-		a+=transform.parent.gameObject.GetComponent<BufferFlyGold> ().GetSpacing ();
+		farZ+=transform.parent.gameObject.GetComponent<BufferFlyGold> ().GetSpacing ();
 
-		return a;
+		return farZ;
 	}
 	/// <summary>
 	/// Returns the rotation of the furthest sibling plus the angle step, so the recycled coin

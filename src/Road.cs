@@ -47,38 +47,38 @@ public class Road : MonoBehaviour {
 	
 	private int unlock = 3;
 	
-	private int[] eggs;
+	private int[] inPlay;
 	
-	private bool eggsBool;
+	private bool isNew;
 
 	private float location=-3f;
 
 	/// <summary>
-	/// True if iii already appears at an index other than ii, used to reject repeated picks.
+	/// True if pick already appears at an index other than the given one, used to reject repeated picks.
 	/// </summary>
-	private bool mynandu_0(int iii,int ii){
-		bool isnot = false;
+	private bool mynandu_0(int pick,int index){
+		bool repeated = false;
 
 		for(int i=0;i<nandu_0_int.Length;i++){
-			if(nandu_0_int[i] == iii&&ii!=i) isnot = true ;
+			if(nandu_0_int[i] == pick&&index!=i) repeated = true ;
 		}
-		return isnot;
+		return repeated;
 	}
-	private bool mynandu_1(int iii,int ii){
-		bool isnot = false;
+	private bool mynandu_1(int pick,int index){
+		bool repeated = false;
 		
 		for(int i=0;i<nandu_1_int.Length;i++){
-			if(nandu_1_int[i] == iii&&ii!=i) isnot = true ;
+			if(nandu_1_int[i] == pick&&index!=i) repeated = true ;
 		}
-		return isnot;
+		return repeated;
 	}
-	private bool mynandu_2(int iii,int ii){
-		bool isnot = false;
+	private bool mynandu_2(int pick,int index){
+		bool repeated = false;
 		
 		for(int i=0;i<nandu_2_int.Length;i++){
-			if(nandu_2_int[i] == iii&&ii!=i) isnot = true ;
+			if(nandu_2_int[i] == pick&&index!=i) repeated = true ;
 		}
-		return isnot;
+		return repeated;
 	}
 	void Start(){
 
@@ -133,14 +133,14 @@ public class Road : MonoBehaviour {
 		
 		roadObj = new GameObject[roadPrefab.Length];
 
-		eggs = new int[unlock];
+		inPlay = new int[unlock];
 		
 		role = GameObject.FindWithTag ("protagonist");
 
 		difficultyCoefficient = role.GetComponent<RoleSports>().GetDifficultyMy();
 
-		for(int i=0;i<eggs.Length;i++){
-			eggs[i]=-1;
+		for(int i=0;i<inPlay.Length;i++){
+			inPlay[i]=-1;
 		}
 		for (int i=0; i<roadPrefab.Length; i++) {
 			roadObj[i] = Instantiate (roadPrefab[i], new Vector3 (0, POSITION_Y, 0), Quaternion.identity) as GameObject;
@@ -154,23 +154,23 @@ public class Road : MonoBehaviour {
 		
 		// Places three pieces end to end starting at z = -3, each advancing by its cycle length.
 		for(int i=0;i<unlock;i++){
-			int iii ;
+			int pick ;
 			do{
-				iii = Random.Range(0,roadObj.Length);
+				pick = Random.Range(0,roadObj.Length);
 				int count=0;
-				foreach(int ii in eggs){
-					if(ii!=iii){
+				foreach(int placed in inPlay){
+					if(placed!=pick){
 						count++;
 					}
-					if(count==eggs.Length){eggsBool=true;}else{eggsBool=false;} //判断重复 两个轨道不能一样
+					if(count==inPlay.Length){isNew=true;}else{isNew=false;} //判断重复 两个轨道不能一样
 				}
-			}while(iii==0 || !eggsBool || !(roadObj[iii].GetComponent<Bending>().GetDifficulty()<=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].y) || !(roadObj[iii].GetComponent<Bending>().GetDifficulty()>=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].x));
+			}while(pick==0 || !isNew || !(roadObj[pick].GetComponent<Bending>().GetDifficulty()<=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].y) || !(roadObj[pick].GetComponent<Bending>().GetDifficulty()>=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].x));
 			// The first slot is always the start piece, overriding the random pick.
-			if(i == 0) iii = 0;
-			eggs[i]=iii ;
-			roadObj[iii].SetActive(true);
-			roadObj[iii].gameObject.transform.position = new Vector3 (0, 0, location);
-			location += roadObj[iii].GetComponent<Bending>().GetCycle() ;
+			if(i == 0) pick = 0;
+			inPlay[i]=pick ;
+			roadObj[pick].SetActive(true);
+			roadObj[pick].gameObject.transform.position = new Vector3 (0, 0, location);
+			location += roadObj[pick].GetComponent<Bending>().GetCycle() ;
 		}
 		
 	}
@@ -178,39 +178,39 @@ public class Road : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Time.timeScale != 0) {
-			for(int i=0;i<eggs.Length;i++){
+			for(int i=0;i<inPlay.Length;i++){
 				// A piece is recycled once the camera is past its far end, i.e. its z plus its
 				// cycle.
-				if(cameatransform.transform.position.z > roadObj[eggs[i]].transform.position.z + roadObj[eggs[i]].GetComponent<Bending>().GetCycle() ){
+				if(cameatransform.transform.position.z > roadObj[inPlay[i]].transform.position.z + roadObj[inPlay[i]].GetComponent<Bending>().GetCycle() ){
 					difficultyCoefficient = role.GetComponent<RoleSports>().GetDifficultyMy();
-					eggsBool=false;
-					int iii ;
+					isNew=false;
+					int pick ;
 					do{
 						// Starting at 1 keeps the start piece out of recycling picks.
-						iii = Random.Range(1,roadObj.Length);
+						pick = Random.Range(1,roadObj.Length);
 						int count=0;
-						foreach(int ii in eggs){
-							if(ii!=iii){
+						foreach(int placed in inPlay){
+							if(placed!=pick){
 								count++;
 							}
-							if(count==eggs.Length){eggsBool=true;}else{eggsBool=false;} //判断重复 两个轨道不能一样
+							if(count==inPlay.Length){isNew=true;}else{isNew=false;} //判断重复 两个轨道不能一样
 						}
-					}while( !eggsBool || !(roadObj[iii].GetComponent<Bending>().GetDifficulty()<=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].y) || !(roadObj[iii].GetComponent<Bending>().GetDifficulty()>=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].x));
-					foreach(Transform tran in roadObj[eggs[i]].transform)
+					}while( !isNew || !(roadObj[pick].GetComponent<Bending>().GetDifficulty()<=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].y) || !(roadObj[pick].GetComponent<Bending>().GetDifficulty()>=role.GetComponent<RoleSports>().MinMax[difficultyCoefficient].x));
+					foreach(Transform tran in roadObj[inPlay[i]].transform)
 					{
 						// Children are put back at their stored coordinates and pickups reset so
 						// the piece is fresh when reused.
-						tran.transform.position = tran.GetComponent<BeningChild>().GetCoordinates() + roadObj[eggs[i]].transform.position;
+						tran.transform.position = tran.GetComponent<BeningChild>().GetCoordinates() + roadObj[inPlay[i]].transform.position;
 						if(tran.tag!="Untagged"){
 							tran.transform.rotation = Quaternion.identity;
 						}
 						if(tran.tag == "suctionGold" || tran.tag == "hudie" || tran.tag == "BagB" || tran.tag == "BagJ" || tran.tag == "TowScore" ) tran.gameObject.GetComponent<BufferMagnetic>().MyReset();
 					}
-					roadObj[eggs[i]].transform.localPosition = new Vector3(512,0,0);
-					roadObj[eggs[i]].SetActive(false);
-					eggs[i]=iii;
-					roadObj[iii].SetActive (true);
-					roadObj[iii].transform.position = new Vector3 (300, 0, 1000);
+					roadObj[inPlay[i]].transform.localPosition = new Vector3(512,0,0);
+					roadObj[inPlay[i]].SetActive(false);
+					inPlay[i]=pick;
+					roadObj[pick].SetActive (true);
+					roadObj[pick].transform.position = new Vector3 (300, 0, 1000);
 			}
 			}
 		}

@@ -533,7 +533,7 @@ public class RoleSports : MonoBehaviour
 		if (currentEnergy >= 1f && currentEnergy <= energyFull + sss + energy2full)
 			seeCurrentEnergy = Mathf.RoundToInt(currentEnergy);
 
-		return Mathf.RoundToInt((float)seeCurrentEnergy);
+		return Mathf.RoundToInt(seeCurrentEnergy);
 	}
 
 	private void Update()
