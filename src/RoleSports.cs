@@ -89,7 +89,7 @@ public class RoleSports : MonoBehaviour
 	private Color[] texturecolor = new Color[5];				//血槽的原始颜色
 	private Color[] texturecolor2 = new Color[5];				//一样
 	public float textureAllpha = 1f;							//血槽纹理的阿尔法值
-	private float tuex_tuex = 0.25f;							//四分之一就是超变状态值
+	private float superShare = 0.25f;							//四分之一就是超变状态值
 	private int firstNfailures;	//死亡次数
 	public ParticleSystem pearticles;			//变身粒子系统
 	public ParticleSystem eatgold;				//吃金币粒子系统
@@ -132,14 +132,14 @@ public class RoleSports : MonoBehaviour
 	private bool leftorrigh;			//	判断人物转的身体转向
 
     public float timerelt = 0.3f;		//将角色跑道切换的时间
-    private float aaaaaaaaaaa;			//（跑道速度）倍率，达到移动切换跑道
+    private float laneSwitchSpeed;			//（跑道速度）倍率，达到移动切换跑道
 	private float timerelting;			//换道剩余的时间
     private float numberPause;			//防止玩家暂停的时候，跳转另一个场景的时候会调用ONapplicationpause ，是游戏暂停停止
     private int seeCurrentEnergy;		//显示的血量
 	private float currentEnergy;		//当前的血量
-	private int sss;					//等级附加的血量
-    private float ddd;					//添加的倍率值（参考值1+的值）
-    private bool gonn2;					//是否暂停游戏，为true时不暂停
+	private int levelupBonus;					//等级附加的血量
+    private float bonusScale;					//添加的倍率值（参考值1+的值）
+    private bool isRunning;					//是否暂停游戏，为true时不暂停
     private bool isCollision = true;	//判断碰撞体游戏控制（用于撞死人的时候暂停所有碰撞）
     public int energyFull;				//最大的血量
 	public int Hamburg_energy;			//汉堡增加的血量
@@ -283,7 +283,7 @@ public class RoleSports : MonoBehaviour
 		isfat = false;
 		// Lane-change speed, chosen so one lane (1.5 units) is crossed in timerelt seconds. With
 		// the defaults, 1.5 / 0.3 = 5 units per second.
-		aaaaaaaaaaa = DISTANCE_RUNWAY / timerelt;
+		laneSwitchSpeed = DISTANCE_RUNWAY / timerelt;
 		proportion = QUARTER;
 		texturecolor[0] = shapeshifting[0].color;
 		texturecolor[1] = shapeshifting[1].color;
@@ -313,7 +313,7 @@ public class RoleSports : MonoBehaviour
 		}
 		else
 		{
-			gonn2 = true;
+			isRunning = true;
 			PauseButton.SetActive(true);
 			PlayerPrefs.SetInt("Noshop", 0);
 		}
@@ -324,7 +324,7 @@ public class RoleSports : MonoBehaviour
 		animatorMy.SetisRecreationAnimator = true;
 		// Scales the super bar's parent to energy2full / (0.25 * energyFull). For example,
 		// energy2full 25 and energyFull 100 give a scale of 1. energyFull must not be 0 here.
-		shapeshifting[1].transform.parent.localScale = new Vector3(energy2full / (tuex_tuex * energyFull * 1f), 1f, 1f);
+		shapeshifting[1].transform.parent.localScale = new Vector3(energy2full / (superShare * energyFull * 1f), 1f, 1f);
 		shapeshifting2[0].transform.localScale = shapeshifting[0].transform.localScale;
 		shapeshifting2[1].transform.localScale = shapeshifting[1].transform.localScale;
 	}
@@ -451,19 +451,19 @@ public class RoleSports : MonoBehaviour
 
 	public void GetSuspend()
 	{
-		gonn2 = false;
+		isRunning = false;
 		runSpeeed = runDistance;
 	}
 
 	public void SetPaused()
 	{
-		gonn2 = false;
+		isRunning = false;
 		Time.timeScale = 0f;
 	}
 
 	public void GetNoSuspend()
 	{
-		gonn2 = true;
+		isRunning = true;
 		Time.timeScale = 1f;
 	}
 
@@ -513,13 +513,13 @@ public class RoleSports : MonoBehaviour
 		if (currentEnergy < energyFull && isfat)
 			isfat = false;
 
-		sss = levelupEnergy[PlayerPrefs.GetInt("levelupEnergy")];
+		levelupBonus = levelupEnergy[PlayerPrefs.GetInt("levelupEnergy")];
 		// The cap is energyFull plus the level bonus plus the super margin. The bonus is read from
 		// PlayerPrefs every call.
-		if (currentEnergy > energyFull + sss + energy2full)
+		if (currentEnergy > energyFull + levelupBonus + energy2full)
 		{
-			currentEnergy = energyFull + sss + energy2full;
-			seeCurrentEnergy = energyFull + sss + energy2full;
+			currentEnergy = energyFull + levelupBonus + energy2full;
+			seeCurrentEnergy = energyFull + levelupBonus + energy2full;
 		}
 		// Any positive remainder below 1 shows as 1, so the player is not counted dead while some
 		// energy is left.
@@ -530,7 +530,7 @@ public class RoleSports : MonoBehaviour
 			currentEnergy = 0f;
 			seeCurrentEnergy = 0;
 		}
-		if (currentEnergy >= 1f && currentEnergy <= energyFull + sss + energy2full)
+		if (currentEnergy >= 1f && currentEnergy <= energyFull + levelupBonus + energy2full)
 			seeCurrentEnergy = Mathf.RoundToInt(currentEnergy);
 
 		return Mathf.RoundToInt(seeCurrentEnergy);
@@ -541,7 +541,7 @@ public class RoleSports : MonoBehaviour
 		if (see != null)
 			see.GetComponent<RoleSee>().RoleSportsUpdate();
 
-		if (gonn2)
+		if (isRunning)
 		{
 			if (OnesGo)
 			{
@@ -552,7 +552,7 @@ public class RoleSports : MonoBehaviour
 					seeScore.transform.parent.gameObject.SetActive(true);
 				}
 			}
-			sss = levelupEnergy[PlayerPrefs.GetInt("levelupEnergy")];
+			levelupBonus = levelupEnergy[PlayerPrefs.GetInt("levelupEnergy")];
 			if (setcurrentEnergy != starEnergy[PlayerPrefs.GetInt("starEnergy")])
 			{
 				setcurrentEnergy = starEnergy[PlayerPrefs.GetInt("starEnergy")];
@@ -569,7 +569,7 @@ public class RoleSports : MonoBehaviour
 				Application.LoadLevelAdditive("Suspend");
 				PauseButton.SetActive(false);
 				Time.timeScale = 0f;
-				gonn2 = false;
+				isRunning = false;
 			}
 
 			if (Time.timeScale != 0f)
@@ -579,7 +579,7 @@ public class RoleSports : MonoBehaviour
 				{
 					firstNfailures++;
 					runSpeeed = 0f;
-					gonn2 = false;
+					isRunning = false;
 					isCollision = false;
 					shapeshifting[0].transform.localScale = new Vector3(0f, 1f, 1f);
 					animatorMy.Setdeath2 = true;
@@ -629,9 +629,9 @@ public class RoleSports : MonoBehaviour
 				if (runwayBool)
 				{
 					if (afterCoordinates.x - transform.position.x < 0f)
-						moveDirection.x = -aaaaaaaaaaa;
+						moveDirection.x = -laneSwitchSpeed;
 					if (afterCoordinates.x - transform.position.x > 0f)
-						moveDirection.x = aaaaaaaaaaa;
+						moveDirection.x = laneSwitchSpeed;
 
 					// When less than one frame of lane-change time is left, move exactly the
 					// remaining time's worth and stop, so the lane change does not overshoot.
@@ -708,7 +708,7 @@ public class RoleSports : MonoBehaviour
 				}
 
 				//距离和得分
-				if (gonn2)
+				if (isRunning)
 				{
 					runDistance += GetStillnessSpeed() * Time.deltaTime;
 					// Speed grows linearly with distance: at 1000 m it is twice the start speed.
@@ -759,13 +759,13 @@ public class RoleSports : MonoBehaviour
 			{
 				IsChunGe = false;
 				isCollision = true;
-				currentEnergy = energyFull + sss + energy2full;
-				seeCurrentEnergy = energyFull + sss + energy2full;
+				currentEnergy = energyFull + levelupBonus + energy2full;
+				seeCurrentEnergy = energyFull + levelupBonus + energy2full;
 				runBool = true;
 				Time.timeScale = 1f;
 				moveDirection = new Vector3(0f, -SPEED_RESURRCTION, 0f);
 				PauseButton.SetActive(true);
-				gonn2 = true;
+				isRunning = true;
 				isforbidden = true;
 			}
 		}
@@ -795,8 +795,8 @@ public class RoleSports : MonoBehaviour
 					int fullBlood = PlayerPrefs.GetInt("FullBlood");
 					if (fullBlood > 0)
 					{
-						currentEnergy = energyFull + sss + energy2full;
-						seeCurrentEnergy = energyFull + sss + energy2full;
+						currentEnergy = energyFull + levelupBonus + energy2full;
+						seeCurrentEnergy = energyFull + levelupBonus + energy2full;
 						PlayerPrefs.SetInt("FullBlood", fullBlood - 1);
 					}
 				}
@@ -913,7 +913,7 @@ public class RoleSports : MonoBehaviour
 		seeGold.transform.parent.gameObject.SetActive(true);
 		seeScore.transform.parent.gameObject.SetActive(true);
 		runSpeeed = runSpeedStart;
-		gonn2 = true;
+		isRunning = true;
 		PauseButton.SetActive(true);
 		shapeshifting[0].transform.parent.gameObject.SetActive(true);
 		shapeshifting2[1].transform.parent.gameObject.SetActive(true);
@@ -980,15 +980,15 @@ public class RoleSports : MonoBehaviour
 			shapeshifting2[0].transform.localScale = Vector3.one;
 		}
 
-		// With energy2full 0, ddd keeps its previous value.
+		// With energy2full 0, bonusScale keeps its previous value.
 		if (energy2full == 0)
 			print("不能是0");
 		else
-			ddd = sss / (energy2full * 1f);
-		linshiEnergy[0].transform.localScale = new Vector3(1f + ddd, 1f, 1f);
-		linshiEnergy[1].transform.localScale = new Vector3(1f + ddd, 1f, 1f);
+			bonusScale = levelupBonus / (energy2full * 1f);
+		linshiEnergy[0].transform.localScale = new Vector3(1f + bonusScale, 1f, 1f);
+		linshiEnergy[1].transform.localScale = new Vector3(1f + bonusScale, 1f, 1f);
 
-		if (seeCurrentEnergy <= energyFull + sss + energy2full && seeCurrentEnergy > energyFull)
+		if (seeCurrentEnergy <= energyFull + levelupBonus + energy2full && seeCurrentEnergy > energyFull)
 		{
 			// Fill of the super bar. energyFull 100, energy2full 50 and energy 120 give 0.4.
 			float superRatio = (seeCurrentEnergy * 1f - energyFull) / (energy2full * 1f);
@@ -1069,7 +1069,7 @@ public class RoleSports : MonoBehaviour
 
 	private void OnTriggerStay(Collider other)
 	{
-		if (other.tag == "Hurdle" && gonn2 && !other.GetComponent<Fly>().SetIsFly && !animatorMy.GetIsWallow())
+		if (other.tag == "Hurdle" && isRunning && !other.GetComponent<Fly>().SetIsFly && !animatorMy.GetIsWallow())
 		{
 			OnHitObstacle(other.GetComponent<Fly>(), false);
 		}
@@ -1103,7 +1103,7 @@ public class RoleSports : MonoBehaviour
 				firstNfailures++;
 				munsic_Crash.Play();
 				runSpeeed = 0f;
-				gonn2 = false;
+				isRunning = false;
 				isCollision = false;
 				shapeshifting[0].transform.localScale = new Vector3(0f, 1f, 1f);
 				if (isDeath3)
@@ -1152,42 +1152,42 @@ public class RoleSports : MonoBehaviour
 		munsic_glood.Play();
 	}
 
-	private void OnTriggerEnter(Collider sad)
+	private void OnTriggerEnter(Collider other)
 	{
-		if (sad.tag == "Gold")
+		if (other.tag == "Gold")
 		{
 			GlodScore += 2;
-			if (sad.transform.parent.name == "BuffFlyGold")
+			if (other.transform.parent.name == "BuffFlyGold")
 			{
 				// A flight-pool coin is moved ahead to be reused only if the remaining flight
 				// distance exceeds the pool range. Otherwise it goes back to the pool, inactive.
 				if (round < flyDistance)
 				{
-					float positionX = sad.transform.parent.gameObject.GetComponent<BufferFlyGold>().GetPositionX();
-					sad.transform.position = new Vector3(positionX, flyHighly, sad.gameObject.GetComponent<MagnetFly>().GetFarZ());
-					sad.gameObject.GetComponentInChildren<GoldFly>().SetRotate = sad.gameObject.GetComponent<MagnetFly>().GetAngleY();
-					sad.gameObject.GetComponentInChildren<GoldFly>().Start();
+					float positionX = other.transform.parent.gameObject.GetComponent<BufferFlyGold>().GetPositionX();
+					other.transform.position = new Vector3(positionX, flyHighly, other.gameObject.GetComponent<MagnetFly>().GetFarZ());
+					other.gameObject.GetComponentInChildren<GoldFly>().SetRotate = other.gameObject.GetComponent<MagnetFly>().GetAngleY();
+					other.gameObject.GetComponentInChildren<GoldFly>().Start();
 				}
 				else
 				{
-					sad.transform.position = sad.transform.parent.position;
-					sad.gameObject.SetActive(false);
+					other.transform.position = other.transform.parent.position;
+					other.gameObject.SetActive(false);
 				}
 			}
 			else
 			{
 				// Ordinary pickups leave play by moving 100 units up rather than being destroyed.
-				sad.gameObject.transform.position += new Vector3(0f, 100f, 0f);
+				other.gameObject.transform.position += new Vector3(0f, 100f, 0f);
 			}
 			eatgold.Play();
 			gold++;
 			munsic_glood.Play();
 		}
-		else if (sad.tag == "hudie")
+		else if (other.tag == "hudie")
 		{
 			//飞行
 			FlyScore += 80;
-			sad.gameObject.GetComponent<BufferMagnetic>().MyReset();
+			other.gameObject.GetComponent<BufferMagnetic>().MyReset();
 			isgravity = false;
 			isCollision = false;
 			reduceSpeed = 0;
@@ -1200,22 +1200,22 @@ public class RoleSports : MonoBehaviour
 			eatbuff.Play();
 			munsic_food.Play();
 		}
-		else if (sad.tag == "TowScore")
+		else if (other.tag == "TowScore")
 		{
 			//2倍积分
 			twoScorefloat += 50;
-			sad.gameObject.GetComponent<BufferMagnetic>().MyReset();
+			other.gameObject.GetComponent<BufferMagnetic>().MyReset();
 			twoScorePant.SetActive(true);
 			tableZ.repositionNow = true;
 			twoScoreTiam = twoScoreLevel[PlayerPrefs.GetInt("twoScore")];
 			eatbuff.Play();
 			munsic_food.Play();
 		}
-		else if (sad.tag == "suctionGold")
+		else if (other.tag == "suctionGold")
 		{
 			//自动吸金
 			suctionGoldScore += 50;
-			sad.gameObject.GetComponent<BufferMagnetic>().MyReset();
+			other.gameObject.GetComponent<BufferMagnetic>().MyReset();
 			suctionGoldObj.SetActive(true);
 			suctionGoldGarPant.SetActive(true);
 			tableZ.repositionNow = true;
@@ -1226,69 +1226,69 @@ public class RoleSports : MonoBehaviour
 			eatbuff.Play();
 			munsic_food.Play();
 		}
-		else if (sad.tag == "BagB")
+		else if (other.tag == "BagB")
 		{
 			BagBScore += 100;
-			sad.gameObject.GetComponent<BufferMagnetic>().MyReset();
+			other.gameObject.GetComponent<BufferMagnetic>().MyReset();
 			BagBNumber++;
 			eatbuff.Play();
 			munsic_food.Play();
 		}
-		else if (sad.tag == "BagJ")
+		else if (other.tag == "BagJ")
 		{
 			BagJScore += 200;
-			sad.gameObject.GetComponent<BufferMagnetic>().MyReset();
+			other.gameObject.GetComponent<BufferMagnetic>().MyReset();
 			BagJNumber++;
 			eatbuff.Play();
 			munsic_food.Play();
 		}
-		else if (sad.tag == "Hamburg")
+		else if (other.tag == "Hamburg")
 		{
 			hamburgScore += Hamburg_energy;
 			hamburg++;
 			currentEnergy += Hamburg_energy;
-			EatFood(sad);
+			EatFood(other);
 		}
-		else if (sad.tag == "Bagelsmm")
+		else if (other.tag == "Bagelsmm")
 		{
 			bagelsmm++;
 			currentEnergy += 20f;
-			EatFood(sad);
+			EatFood(other);
 		}
-		else if (sad.tag == "Pizza")
+		else if (other.tag == "Pizza")
 		{
 			pizzaScore += Pizza_energy;
 			pizza++;
 			currentEnergy += Pizza_energy;
-			EatFood(sad);
+			EatFood(other);
 		}
-		else if (sad.tag == "Frenchfries")
+		else if (other.tag == "Frenchfries")
 		{
 			frenchfriesScore += Frenchfries_energy;
 			frenchfries++;
 			currentEnergy += Frenchfries_energy;
-			EatFood(sad);
+			EatFood(other);
 		}
-		else if ((sad.tag == "death" || sad.tag == "death2") && isCollision && !sad.GetComponent<Fly>().SetIsFly)
+		else if ((other.tag == "death" || other.tag == "death2") && isCollision && !other.GetComponent<Fly>().SetIsFly)
 		{
-			OnHitObstacle(sad.GetComponent<Fly>(), false);
+			OnHitObstacle(other.GetComponent<Fly>(), false);
 		}
-		else if (sad.tag == "death1" && isCollision && !sad.GetComponent<Fly>().SetIsFly)
+		else if (other.tag == "death1" && isCollision && !other.GetComponent<Fly>().SetIsFly)
 		{
-			OnHitObstacle(sad.GetComponent<Fly>(), true);
+			OnHitObstacle(other.GetComponent<Fly>(), true);
 		}
-		else if (sad.tag == "wall" && isCollision)
+		else if (other.tag == "wall" && isCollision)
 		{
 			runBool = false;
 			BackRunway();
 		}
-		else if (sad.tag == "Box" && isCollision)
+		else if (other.tag == "Box" && isCollision)
 		{
 			//箱子弹起
 			animatorMy.SetJumpAnimator = true;
 			music_Jump.Play();
 			moveDirection.y = 8f;
-			sad.GetComponent<Carton>().MySetAnimator();
+			other.GetComponent<Carton>().MySetAnimator();
 			isgaotiao = true;
 			munsic_food.Play();
 		}
@@ -1327,9 +1327,9 @@ public class RoleSports : MonoBehaviour
 		music_Death.Play();
 	}
 
-	private void OnTriggerExit(Collider other2)
+	private void OnTriggerExit(Collider other)
 	{
-		if (other2.tag == "wall")
+		if (other.tag == "wall")
 			runBool = true;
 	}
 
@@ -1363,7 +1363,7 @@ public class RoleSports : MonoBehaviour
 					if (ReverseT.GetComponent<ReverseTiame>().OnOff)
 						ReverseT.GetComponent<ReverseTiame>().OnOff = false;
 					Time.timeScale = 0f;
-					gonn2 = false;
+					isRunning = false;
 				}
 				ReverseT.GetComponent<ReverseTiame>().SetTiam();
 			}
