@@ -90,14 +90,14 @@ public class BagStatistic : MonoBehaviour
 	{
 
 		string Number;
-		int qelnumber = 0;
+		int amount = 0;
 		if (Divisor < 1) {
 			Number = "最大值Divisor输入有雾++礼包";
 		} else {
 			Number="宝箱的数值错误，请检查";
 			// The upper bound is exclusive, so the roll falls in 1..Divisor-1. Divisor should be
 			// the sum of the weights plus one; weights 50,30,20 need Divisor 101.
-			int meshuzi = Random.Range (1, Divisor);
+			int roll = Random.Range (1, Divisor);
 			int zonghe = 0;
 			for(int i=0;i<synopsis.Length;i++)
 			{
@@ -105,7 +105,7 @@ public class BagStatistic : MonoBehaviour
 				// Zero or negative weights are skipped and do not move the running total.
 				if(synopsis[i]>0)
 				{
-					if(meshuzi>zonghe&&meshuzi<=synopsis[i]+zonghe)
+					if(roll>zonghe&&roll<=synopsis[i]+zonghe)
 					{
 
 						switch	(i)
@@ -119,17 +119,17 @@ public class BagStatistic : MonoBehaviour
 							}
 							// Picks a tier with its weight as the chance. Weights 3 and 1 give
 							// rolls 1-3 for the first tier and 4 for the second.
-							int manum=Random.Range(1,goldmainnumber+1);
+							int goldRoll=Random.Range(1,goldmainnumber+1);
 							goldmainnumber=0;
 							for(int y=0;y<goldmainmax.Length;y++)
 							{
-								if(manum>goldmainnumber&manum<=goldmainnumber+(int)goldmainmax[y].z)
+								if(goldRoll>goldmainnumber&goldRoll<=goldmainnumber+(int)goldmainmax[y].z)
 								{
 									// The amount runs from x to y-1 and is added to the saved
 									// balance.
-									qelnumber=Random.Range((int)goldmainmax[y].x,(int)goldmainmax[y].y);
-									PlayerPrefs.SetInt("Playerglod",PlayerPrefs.GetInt("Playerglod")+qelnumber);
-									Number=qelnumber.ToString();
+									amount=Random.Range((int)goldmainmax[y].x,(int)goldmainmax[y].y);
+									PlayerPrefs.SetInt("Playerglod",PlayerPrefs.GetInt("Playerglod")+amount);
+									Number=amount.ToString();
 									openanimator=true;
 									images[0].SetActive(true);
 									break;
@@ -143,15 +143,15 @@ public class BagStatistic : MonoBehaviour
 							{
 								jewelmainnumber+=(int)jewelmainmax[y].z;
 							}
-							int jewaum=Random.Range(1,jewelmainnumber+1);
+							int jewelRoll=Random.Range(1,jewelmainnumber+1);
 							jewelmainnumber=0;
 							for(int y=0;y<jewelmainmax.Length;y++)
 							{
-								if(jewaum>jewelmainnumber&jewaum<=jewelmainnumber+(int)jewelmainmax[y].z)
+								if(jewelRoll>jewelmainnumber&jewelRoll<=jewelmainnumber+(int)jewelmainmax[y].z)
 								{
-									qelnumber=Random.Range((int)jewelmainmax[y].x,(int)jewelmainmax[y].y);
-									PlayerPrefs.SetInt("Jewel",PlayerPrefs.GetInt("Jewel")+qelnumber);
-									Number=qelnumber.ToString();
+									amount=Random.Range((int)jewelmainmax[y].x,(int)jewelmainmax[y].y);
+									PlayerPrefs.SetInt("Jewel",PlayerPrefs.GetInt("Jewel")+amount);
+									Number=amount.ToString();
 									openanimator=true;
 									images[1].SetActive(true);
 									break;
@@ -165,15 +165,15 @@ public class BagStatistic : MonoBehaviour
 							{
 								fullbloodmainnumber+=(int)fullBloods[y].z;
 							}
-							int fulloodaum=Random.Range(1,fullbloodmainnumber+1);
+							int fullBloodRoll=Random.Range(1,fullbloodmainnumber+1);
 							fullbloodmainnumber=0;
 							for(int y=0;y<fullBloods.Length;y++)
 							{
-								if(fulloodaum>fullbloodmainnumber&fulloodaum<=fullbloodmainnumber+(int)fullBloods[y].z)
+								if(fullBloodRoll>fullbloodmainnumber&fullBloodRoll<=fullbloodmainnumber+(int)fullBloods[y].z)
 								{
-									qelnumber=Random.Range((int)fullBloods[y].x,(int)fullBloods[y].y);
-									PlayerPrefs.SetInt("FullBlood",PlayerPrefs.GetInt("FullBlood")+qelnumber);
-									Number=qelnumber.ToString();
+									amount=Random.Range((int)fullBloods[y].x,(int)fullBloods[y].y);
+									PlayerPrefs.SetInt("FullBlood",PlayerPrefs.GetInt("FullBlood")+amount);
+									Number=amount.ToString();
 									openanimator=true;
 									images[2].SetActive(true);
 									break;

@@ -68,15 +68,15 @@ public class BufferChoose : MonoBehaviour
                 print(" 这里有错误， BufferChoose.cs");
             }
         }
-        int lval = -1;
+        int draw = -1;
 
         // With Divisor at zero or below the draw stays -1 and no range matches, so number keeps
         // -1.
         if (Divisor >0)
-            lval = Random.Range(1, Divisor + 1);
+            draw = Random.Range(1, Divisor + 1);
         for (int i = 0; i < BuufProbability.Length; i++)
         {
-            if (BuufScope[i].x < lval && BuufScope[i].y >= lval)
+            if (BuufScope[i].x < draw && BuufScope[i].y >= draw)
             {
                 number = i;
                 break;
@@ -115,30 +115,30 @@ public class BufferChoose : MonoBehaviour
         temporaryobj = GetObj();       // 获得子马
         if (temporaryobj != null)      // 不是null的话就代表它可以用
         {
-            GameObject m_Obj = temporaryobj.GetComponent<BufferNumber>().GetLend();        //  马上被借用的道具
+            GameObject lent = temporaryobj.GetComponent<BufferNumber>().GetLend();        //  马上被借用的道具
             // The parent is set before the position, so the spawned item moves with this segment.
-            m_Obj.transform.parent = transform.parent;                         // 修改父类
-            m_Obj.transform.position = transform.position;                     //  出生位置
-            m_Obj.transform.parent = transform.parent;       //  回到原先拥有的父类
-            m_Obj.SetActive(true);                                 //  激活
+            lent.transform.parent = transform.parent;                         // 修改父类
+            lent.transform.position = transform.position;                     //  出生位置
+            lent.transform.parent = transform.parent;       //  回到原先拥有的父类
+            lent.SetActive(true);                                 //  激活
         }
     }
 
     GameObject GetObj()
     {
         GameObject temporaryobj = null;
-        int lval = -1;
+        int draw = -1;
 
         if (Divisor > 0)
         {
-            lval = Random.Range(1, Divisor+1);
+            draw = Random.Range(1, Divisor+1);
         }
         
         // If no range matches, number stays -1 and no power-up is picked.
         number = -1;
         for (int i = 0; i < BuufProbability.Length; i++)
         {
-            if(BuufScope[i].x < lval  && BuufScope[i].y >= lval)
+            if(BuufScope[i].x < draw  && BuufScope[i].y >= draw)
             {               
                 number = i;
                 break;
@@ -153,7 +153,7 @@ public class BufferChoose : MonoBehaviour
                 {
                     if (gm.name == "BufferBagB")
                     {
-                        temporaryobj = gm.gameObject;
+                        temporaryobj = gm;
                         break;
                     }
                 }

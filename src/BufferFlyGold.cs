@@ -21,7 +21,7 @@ public class BufferFlyGold : MonoBehaviour
 
     public int max;                  //  最多数量
 
-    int namber;                      //  但钱的胡流程里有判断特殊定啊
+    int runLength;                      //  但钱的胡流程里有判断特殊定啊
 
     int roadID;                             //记录飞的道路
 
@@ -93,7 +93,7 @@ public class BufferFlyGold : MonoBehaviour
     /// </summary>
     public float GetPositionX()
     {
-        if(namber == sequence)
+        if(runLength == sequence)
         {
             MyRoadID();
 
@@ -112,7 +112,7 @@ public class BufferFlyGold : MonoBehaviour
     void MyInitial()                // 重置序列数
     {
         // Random.Range on ints excludes max, so a run holds min to max-1 coins before the switch.
-        namber = Random.Range(min,max);
+        runLength = Random.Range(min,max);
         sequence = 0;
     }
 
@@ -128,7 +128,7 @@ public class BufferFlyGold : MonoBehaviour
         MyInitial();
         foreach (GameObject childg in childs)
         {
-            if (namber == sequence)
+            if (runLength == sequence)
             {
                 MyRoadID();
 

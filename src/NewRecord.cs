@@ -10,9 +10,9 @@ public class NewRecord : MonoBehaviour
 	AudioSource music_Record;
 
 	Vector3 speed=Vector3.zero;
-	float taim=0.15f;
-	Vector3 star;
-	Vector3 tar;
+	float smoothTime=0.15f;
+	Vector3 startScale;
+	Vector3 targetScale;
 	public Texture lunhuan;
 	public GameObject title;
 	bool istitle;
@@ -26,9 +26,9 @@ public class NewRecord : MonoBehaviour
 	void Start ()
 	{
 		suo=true;
-		star = new Vector3 (2f,2f, 1f);
-		tar = new Vector3 (0.56f, 0.56f, 1f);
-		transform.localScale = star;
+		startScale = new Vector3 (2f,2f, 1f);
+		targetScale = new Vector3 (0.56f, 0.56f, 1f);
+		transform.localScale = startScale;
 		// Expects the camera three parents up; if one of them is missing, this line throws.
 		doudong=transform.parent.parent.parent.GetComponent<Camera>();
 
@@ -38,10 +38,10 @@ public class NewRecord : MonoBehaviour
 	void Update ()
 	{
 
-		if(anima&&transform.localScale!=tar)
+		if(anima&&transform.localScale!=targetScale)
 		{
 			
-			transform.localScale=Vector3.SmoothDamp(transform.localScale,tar,ref speed,taim);
+			transform.localScale=Vector3.SmoothDamp(transform.localScale,targetScale,ref speed,smoothTime);
 			// The shake starts only once the damping speed passes 1 and stops once it drops below
 			// 0.1 (squared 0.01).
 			if(!fuyuan&&speed.sqrMagnitude>1f)

@@ -8,7 +8,7 @@ public class ReverseTiame : MonoBehaviour {
 	/// <summary>
 	/// 多少秒后掩示倒计时窗口
 	/// </summary>
-	private float revertiame;
+	private float remaining;
 
 	/// <summary>
 	/// 开启
@@ -24,7 +24,7 @@ public class ReverseTiame : MonoBehaviour {
 	/// </summary>
 	public Texture[] daojishi;
 
-	private string str;
+	private string shownTexture;
 
 	private Material mat;
 
@@ -35,20 +35,20 @@ public class ReverseTiame : MonoBehaviour {
 
 	public GameObject SuspendButto;
 
-	private float tiam;
+	private float lastTime;
 
 	// Use this for initialization
 	void Start () {
-		revertiame = 3.0f;
+		remaining = 3.0f;
 		OnOff = false;
-		str = " ";
-		tiam = 0;
+		shownTexture = " ";
+		lastTime = 0;
 	}
 	/// <summary>
 	/// 设置复活标记
 	/// </summary>
 	public void SetTiam(){
-		tiam = 0f;
+		lastTime = 0f;
 	}
 	
 	// Update is called once per frame
@@ -56,35 +56,35 @@ public class ReverseTiame : MonoBehaviour {
 		if (OnOff) {
 			// A zero timestamp marks a fresh start, so the first frame subtracts nothing instead
 			// of the whole time since startup.
-			if (tiam == 0)
-				tiam = Time.realtimeSinceStartup;
-			revertiame -= (Time.realtimeSinceStartup - tiam);
-			tiam=Time.realtimeSinceStartup;
+			if (lastTime == 0)
+				lastTime = Time.realtimeSinceStartup;
+			remaining -= (Time.realtimeSinceStartup - lastTime);
+			lastTime=Time.realtimeSinceStartup;
 
-			if (revertiame > 2) {
+			if (remaining > 2) {
 				// Comparing the texture name avoids reassigning the same texture every frame.
-				if(str!=daojishi[3].name){
+				if(shownTexture!=daojishi[3].name){
 					GetComponent<UITexture>().mainTexture=daojishi[3];
 					print("换3");
-					str=daojishi[3].name;
+					shownTexture=daojishi[3].name;
 				}
 
-			}if ((revertiame > 1)&&(revertiame <= 2)) {
-				if(str!=daojishi[2].name){
+			}if ((remaining > 1)&&(remaining <= 2)) {
+				if(shownTexture!=daojishi[2].name){
 					GetComponent<UITexture>().mainTexture=daojishi[2];
-					str=daojishi[2].name;
+					shownTexture=daojishi[2].name;
 					print("换2");
 				}
-			}if ((revertiame >0)&&(revertiame <= 1)) {
-				if(str!=daojishi[1].name){
+			}if ((remaining >0)&&(remaining <= 1)) {
+				if(shownTexture!=daojishi[1].name){
 					GetComponent<UITexture>().mainTexture=daojishi[1];
-					str=daojishi[1].name;
+					shownTexture=daojishi[1].name;
 					print("换1");
 				}
-			}if ((revertiame >-1)&&(revertiame <= 0)) {
-				if(str!=daojishi[0].name){
+			}if ((remaining >-1)&&(remaining <= 0)) {
+				if(shownTexture!=daojishi[0].name){
 					GetComponent<UITexture>().mainTexture=daojishi[0];
-					str=daojishi[0].name;
+					shownTexture=daojishi[0].name;
 					print("换0");
 					// isover makes the resume call fire once per countdown.
 					if(!isover){
@@ -96,18 +96,18 @@ public class ReverseTiame : MonoBehaviour {
 					SuspendButto.GetComponent<UIImageButton>().isEnabled = true;
 					print("+++++++++++++++++++++++++++++");
 				}
-			}if (revertiame <=-1) {
+			}if (remaining <=-1) {
 				OnOff=false;
-				tiam=0;
+				lastTime=0;
 				GetComponent<UITexture>().mainTexture=daojishi[4];
 				isover = false;
 			}
 		} else {
 			// While off, the timer is held at 3 so the next activation starts from the top.
-			if(revertiame!=3.0f)
+			if(remaining!=3.0f)
 			{
-				revertiame=3.0f;
-				str=" ";
+				remaining=3.0f;
+				shownTexture=" ";
 			}
 		}
 	}
