@@ -27,10 +27,10 @@ public class MyChangeClose : MonoBehaviour
     {
         clothesname = new List<string> { };
         // The template copy is only read for meshes, bones and animator data, then destroyed.
-        GameObject obj = Instantiate(prefabss) as GameObject;
-        animat = obj.GetComponent<Animator>();              // 拿到动态机
+        GameObject template = Instantiate(prefabss) as GameObject;
+        animat = template.GetComponent<Animator>();              // 拿到动态机
         // 拿到当前物体的所有蒙皮网格绘制器
-        foreach (SkinnedMeshRenderer smr in obj.GetComponentsInChildren<SkinnedMeshRenderer>(true))
+        foreach (SkinnedMeshRenderer smr in template.GetComponentsInChildren<SkinnedMeshRenderer>(true))
         {
             List<string> tempList = new List<string>();
             foreach (Transform bone in smr.bones)
@@ -48,7 +48,7 @@ public class MyChangeClose : MonoBehaviour
         }
         clothesname2 = clothesname.ToArray();
         clothesname.Clear();
-        Destroy(obj);
+        Destroy(template);
         createModel();   
     }
 
@@ -59,33 +59,33 @@ public class MyChangeClose : MonoBehaviour
         // gives index 0.
         if (Input.GetMouseButtonDown(0))
         {
-            int pin = 0;
-            for (; pin < clothesname2.Length; pin++)
+            int index = 0;
+            for (; index < clothesname2.Length; index++)
             {
-                if (clothesname2[pin] == currentClothe)
+                if (clothesname2[index] == currentClothe)
                 {
                     break;
                 }
             }
-            if(pin +1 < clothesname2.Length)
+            if(index +1 < clothesname2.Length)
             {
-                pin++;
+                index++;
             }
             else
             {
-                pin = 0;
+                index = 0;
             }
 
 
-            currentClothe = clothesname2[pin];
+            currentClothe = clothesname2[index];
 
             // Rebuilt from a fresh template copy because the previous keys belonged to a destroyed
             // object.
             subBones.Clear();
-            GameObject obja = Instantiate(prefabss) as GameObject;
-            animat = obja.GetComponent<Animator>();              // 拿到动态机
+            GameObject template = Instantiate(prefabss) as GameObject;
+            animat = template.GetComponent<Animator>();              // 拿到动态机
             // 拿到当前物体的所有蒙皮网格绘制器
-            foreach (SkinnedMeshRenderer smr in obja.GetComponentsInChildren<SkinnedMeshRenderer>(true))
+            foreach (SkinnedMeshRenderer smr in template.GetComponentsInChildren<SkinnedMeshRenderer>(true))
             {
                 List<string> tempList = new List<string>();
                 foreach (Transform bone in smr.bones)
@@ -100,13 +100,13 @@ public class MyChangeClose : MonoBehaviour
                 }
             }
             clothesname.Clear();
-            Destroy(obja);
+            Destroy(template);
 
             List<CombineInstance> listCombine = new List<CombineInstance>();
             List<Material> listMaterial = new List<Material>();
             List<Transform> listBone = new List<Transform>();
             // Bones are looked up on the existing skeleton so the animator keeps driving it.
-            Transform[] tran = root.GetComponentsInChildren<Transform>();
+            Transform[] skeleton = root.GetComponentsInChildren<Transform>();
 
             foreach (SkinnedMeshRenderer element in subBones.Keys)
             {
@@ -126,7 +126,7 @@ public class MyChangeClose : MonoBehaviour
 
                     foreach (string bonesName in subBones[element])
                     {
-                        foreach (Transform bone in tran)
+                        foreach (Transform bone in skeleton)
                         {
                             if (bone.name != bonesName)
                             {
@@ -187,7 +187,7 @@ public class MyChangeClose : MonoBehaviour
         List<Material> listMaterial = new List<Material>();
         List<Transform> listBone = new List<Transform>();
 
-        Transform[] tran = root.GetComponentsInChildren<Transform>();
+        Transform[] skeleton = root.GetComponentsInChildren<Transform>();
 
         foreach (SkinnedMeshRenderer element in subBones.Keys)
         {
@@ -205,7 +205,7 @@ public class MyChangeClose : MonoBehaviour
 
                 foreach (string bonesName in subBones[element])
                 {
-                    foreach (Transform bone in tran)
+                    foreach (Transform bone in skeleton)
                     {
                         if (bone.name != bonesName)
                         {
