@@ -30,14 +30,14 @@ public class Food : MonoBehaviour
 		switch (this.bending.GetMyRandom())
 		{
 		case 0:
-			base.transform.position += new Vector3(this.peak * Mathf.Sin(6.28318548f * (base.transform.position.z - this.starezero) / this.cycle + 1.57079637f) - this.peak, 0.618f * this.peak * Mathf.Sin(6.28318548f * (base.transform.position.z - this.starezero) / this.cycle + 1.57079637f) - this.peak * 0.618f, 0f);
+			base.transform.position += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 			break;
 		case 1:
-			base.transform.position += new Vector3(this.peak * Mathf.Sin(6.28318548f * (base.transform.position.z - this.starezero) / this.cycle + 1.57079637f) - this.peak, 0f, 0f);
+			base.transform.position += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak, 0f, 0f);
 			break;
 		case 2:
 			// Vertical offset is 0.618 times the horizontal, e.g. peak 10 gives up to -12.36.
-			base.transform.position += new Vector3(0f, 0.618f * this.peak * Mathf.Sin(6.28318548f * (base.transform.position.z - this.starezero) / this.cycle + 1.57079637f) - this.peak * 0.618f, 0f);
+			base.transform.position += new Vector3(0f, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 			break;
 		}
 	}

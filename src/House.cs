@@ -54,17 +54,17 @@ public class House : MonoBehaviour
 				{
 					// Phase uses each vertex's world z: local z plus the house position, minus
 					// starezero.
-					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) + this.peak, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
+					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(2f * Mathf.PI * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) + this.peak, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 					break;
 				}
 				case 1:
 				{
-					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) + this.peak, 0f, 0f);
+					this.verticesAppearance[i] += new Vector3(-this.peak * Mathf.Sin(2f * Mathf.PI * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) + this.peak, 0f, 0f);
 					break;
 				}
 				case 2:
 				{
-					this.verticesAppearance[i] += new Vector3(0f, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
+					this.verticesAppearance[i] += new Vector3(0f, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * ((-this.verticesAppearance[i].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 					break;
 				}
 				}
@@ -83,17 +83,17 @@ public class House : MonoBehaviour
 				{
 				case 0:
 				{
-					this.verticesAppearance[j] += new Vector3(this.peak * Mathf.Sin(6.28318548f * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
+					this.verticesAppearance[j] += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) - this.peak, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 					break;
 				}
 				case 1:
 				{
-					this.verticesAppearance[j] += new Vector3(this.peak * Mathf.Sin(6.28318548f * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak, 0f, 0f);
+					this.verticesAppearance[j] += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) - this.peak, 0f, 0f);
 					break;
 				}
 				case 2:
 				{
-					this.verticesAppearance[j] += new Vector3(0f, 0.618f * this.peak * Mathf.Sin(6.28318548f * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + 1.57079637f) - this.peak * 0.618f, 0f);
+					this.verticesAppearance[j] += new Vector3(0f, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * ((this.verticesAppearance[j].z + base.transform.position.z - this.starezero) / this.cycle) + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 					break;
 				}
 				}
