@@ -15,9 +15,9 @@ public class BufferNumber : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        foreach( GameObject a in childisbuuf)
+        foreach( GameObject child in childisbuuf)
         {
-            a.SetActive(false);
+            child.SetActive(false);
         }
     }
     void Start()

@@ -18,19 +18,19 @@ public class GoldFly : MonoBehaviour
 
 	private bool myisUpdate;
 
-	private float Starezeross;
+	private float starezero;
 
 	public void Start()
 	{
 		this.myisUpdate = true;
 		// Picks the nearest channel on the x/y axis origin that starts at or behind this coin's z.
-		float num = Mathf.Infinity;
-		foreach (Transform transform in this.channelFather.transform)
+		float nearest = Mathf.Infinity;
+		foreach (Transform piece in this.channelFather.transform)
 		{
-			if (transform.transform.position.x == 0f && transform.transform.position.y == 0f && transform.transform.position.z <= base.transform.position.z && num > base.transform.position.z - transform.transform.position.z)
+			if (piece.position.x == 0f && piece.position.y == 0f && piece.position.z <= base.transform.position.z && nearest > base.transform.position.z - piece.position.z)
 			{
-				num = base.transform.position.z - transform.transform.position.z;
-				this.channel = transform.gameObject;
+				nearest = base.transform.position.z - piece.position.z;
+				this.channel = piece.gameObject;
 			}
 		}
 		// If no channel qualifies, channel keeps its inspector value.
@@ -52,17 +52,17 @@ public class GoldFly : MonoBehaviour
 		{
 			this.myisUpdate = false;
 			base.transform.position = base.transform.parent.position;
-			this.Starezeross = this.bending.GetStarzero();
+			this.starezero = this.bending.GetStarzero();
 			switch (this.bending.GetMyRandom())
 			{
 			case 0:
-				base.transform.position += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.Starezeross) / this.cycle + Mathf.PI / 2f) - this.peak, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.Starezeross) / this.cycle + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
+				base.transform.position += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 				break;
 			case 1:
-				base.transform.position += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.Starezeross) / this.cycle + Mathf.PI / 2f) - this.peak, 0f, 0f);
+				base.transform.position += new Vector3(this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak, 0f, 0f);
 				break;
 			case 2:
-				base.transform.position += new Vector3(0f, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.Starezeross) / this.cycle + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
+				base.transform.position += new Vector3(0f, GOLDEN_RATIO * this.peak * Mathf.Sin(2f * Mathf.PI * (base.transform.position.z - this.starezero) / this.cycle + Mathf.PI / 2f) - this.peak * GOLDEN_RATIO, 0f);
 				break;
 			}
 		}

@@ -26,7 +26,7 @@ public class Road : MonoBehaviour {
 	
 	private GameObject[] roadObj;
 	
-	private GameObject cameatransform;
+	private GameObject mainCamera;
 
 	/// <summary>
 	/// Pool size is fixed at 22 below: the start piece plus 7 per difficulty level.
@@ -129,7 +129,7 @@ public class Road : MonoBehaviour {
 			}
 		}
 
-		cameatransform = GameObject.Find ("Main Camera");
+		mainCamera = GameObject.Find ("Main Camera");
 		
 		roadObj = new GameObject[roadPrefab.Length];
 
@@ -181,7 +181,7 @@ public class Road : MonoBehaviour {
 			for(int i=0;i<inPlay.Length;i++){
 				// A piece is recycled once the camera is past its far end, i.e. its z plus its
 				// cycle.
-				if(cameatransform.transform.position.z > roadObj[inPlay[i]].transform.position.z + roadObj[inPlay[i]].GetComponent<Bending>().GetCycle() ){
+				if(mainCamera.transform.position.z > roadObj[inPlay[i]].transform.position.z + roadObj[inPlay[i]].GetComponent<Bending>().GetCycle() ){
 					difficultyCoefficient = role.GetComponent<RoleSports>().GetDifficultyMy();
 					isNew=false;
 					int pick ;

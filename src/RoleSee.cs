@@ -11,7 +11,7 @@ public class RoleSee : MonoBehaviour {
 	
 	public GameObject fuwuti;
 
-	private GameObject fihureFbx;
+	private GameObject figureFbx;
 	
 	private Bending bending;
 	
@@ -48,11 +48,11 @@ public class RoleSee : MonoBehaviour {
 
 	//由服务体发出 只有角色动画不确定的时候才会回调此方法
 	public void RoleSportsUpdate(){
-		if(fihureFbx==null){
-			fihureFbx = fuwuti.GetComponent<RoleSports>().GetSettemporaryObj;
-			if(fihureFbx == null) print("没找到");
+		if(figureFbx==null){
+			figureFbx = fuwuti.GetComponent<RoleSports>().GetSettemporaryObj;
+			if(figureFbx == null) print("没找到");
 		}
-		if (fuwuti.GetComponent<RoleSports>().IsGround() || fihureFbx.GetComponent<AnimatorScript>().GetIsFlyquan() || fuwuti.GetComponent<RoleSports>().GetIsGaoTiao()) {
+		if (fuwuti.GetComponent<RoleSports>().IsGround() || figureFbx.GetComponent<AnimatorScript>().GetIsFlyquan() || fuwuti.GetComponent<RoleSports>().GetIsGaoTiao()) {
 			newPositionY = Mathf.Lerp(newPositionY,transform.parent.position.y + hight,smoothleft);
 		} else if(transform.localPosition.y > 1.5f){
 			newPositionY = Mathf.Lerp(newPositionY,transform.parent.position.y+hight,smoothleft);

@@ -4,7 +4,7 @@ public class UnblockButton : MonoBehaviour
 {
 	private int Deduction;
 
-	private string nam;
+	private string key;
 
 	public UILabel label;
 
@@ -38,18 +38,18 @@ public class UnblockButton : MonoBehaviour
 	{
 		set
 		{
-			this.nam = value;
+			this.key = value;
 		}
 	}
 
 	/// <summary>
 	/// Sets price and unlock key together; the label shows the price only.
 	/// </summary>
-	public void Setlabel(int ii, string aaaa)
+	public void Setlabel(int price, string key)
 	{
-		this.Deduction = ii;
-		this.nam = aaaa;
-		this.label.text = ii.ToString();
+		this.Deduction = price;
+		this.key = key;
+		this.label.text = price.ToString();
 	}
 
 	private void OnClick()
@@ -60,12 +60,12 @@ public class UnblockButton : MonoBehaviour
 		{
 			// Gems are deducted only when the key reads 0, so an already unlocked item costs
 			// nothing again.
-			if (PlayerPrefs.GetInt(this.nam) == 0)
+			if (PlayerPrefs.GetInt(this.key) == 0)
 			{
 				PlayerPrefs.SetInt("Jewel", jewel - this.Deduction);
 			}
 			this.music_unlook.Play();
-			PlayerPrefs.SetInt(this.nam, 1);
+			PlayerPrefs.SetInt(this.key, 1);
 			this.sprit.spriteName = "Box7";
 			this.sprit.transform.parent.gameObject.GetComponent<UIButton>().isEnabled = true;
 			base.gameObject.SetActive(false);
