@@ -3,7 +3,7 @@ using UnityEngine;
 public class CarFather : MonoBehaviour
 {
     public float Range;
-    public float zzzz;
+    public float currentZ;
 
     // Use this for initialization
     void Start()
@@ -17,7 +17,7 @@ public class CarFather : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        zzzz = transform.position.z;
+        currentZ = transform.position.z;
     }
     public bool GetRange()
     {

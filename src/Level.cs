@@ -42,20 +42,20 @@ public class Level : MonoBehaviour
 	{
 		// The PlayerPrefs key is the enum name, so LevelRole names must match BuyLevelup.commodity
 		// names.
-		int songnumber = PlayerPrefs.GetInt(Choose.ToString());
+		int level = PlayerPrefs.GetInt(Choose.ToString());
 		if (forntandback == Junction.front) {
-			if (songnumber < 5) {
-				progressbar.value = 0.2f * songnumber;
+			if (level < 5) {
+				progressbar.value = 0.2f * level;
 			} else {
 				progressbar.value = 1f;
 			}
 		}
 		if (forntandback == Junction.back) {
-			if (songnumber < 5) {
+			if (level < 5) {
 				progressbar.value = 0f;
 			} else {
 				// Level 7 gives 0.2*2 = 0.4 on the back bar.
-				progressbar.value = 0.2f * (songnumber-5);
+				progressbar.value = 0.2f * (level-5);
 			}
 		}
 	}
