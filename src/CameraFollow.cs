@@ -86,13 +86,9 @@ public class CameraFollow : MonoBehaviour
         currentRotationY = transform.eulerAngles.y;
         currentRotationX = transform.eulerAngles.x;
 
-        // The target is turned into a difference, and each frame the camera turns smoothAngle of
-        // it, so it settles on the target angle.
-        targetRotationY = targetRotationY - currentRotationY;
-        targetRotationX = targetRotationX - currentRotationX;
-
-        currentRotationY = Mathf.LerpAngle(currentRotationY, currentRotationY + targetRotationY, smoothAngle);
-        currentRotationX = Mathf.LerpAngle(currentRotationX, currentRotationX + targetRotationX, smoothAngle);
+        // Each frame the camera turns smoothAngle of the way, so it settles on the target angle.
+        currentRotationY = Mathf.LerpAngle(currentRotationY, targetRotationY, smoothAngle);
+        currentRotationX = Mathf.LerpAngle(currentRotationX, targetRotationX, smoothAngle);
         transform.rotation = Quaternion.Euler(currentRotationX, currentRotationY, 0);
 
 
